@@ -33,6 +33,24 @@ namespace Robot_Platformer.Menus
             TherIsNoSaveGame = false;
         }
 
+        public override void Load(GraphicsDeviceManager graphics, ref InputManager im)
+        {
+            if (AreYouSureToDeleteSave)
+                menusText = new string[] { "No", "Yes - overwrite the saved game" };
+            else if (Guide.IsTrialMode)
+            {
+                menusText = new string[] { "Full version", "New game", "Options", "Back", "Quit" };
+                if (trialText == 0 || trialText == 1)
+                    menusText[trialText] += " - Sign in first";
+            }
+            else
+            {
+                menusText = new string[] { "Load game", "New game", "Options", "Back", "Quit" };
+                if (TherIsNoSaveGame)
+                    menusText[0] += " - There is no saved game";
+            }
+        }
+
         public override void Update(ref MenuAbstract[] menus, ref InputManager im, GraphicsDeviceManager graphics, ContentManager content)
         {
             if (active)

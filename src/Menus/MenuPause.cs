@@ -52,7 +52,7 @@ namespace Robot_Platformer.Menus
                     {
                         SoundControl.AddSound(soundType.SMALL_EXPLOSION);
                         active = false; visible = false;
-                        menus[(int)MENUTYPES.INGAMESTART].Active = true;
+                        menus[(int)MENUTYPES.PLAYGAME].Active = true;
                     }
 
                     if (im.ChoosePressed())
@@ -62,14 +62,14 @@ namespace Robot_Platformer.Menus
                         {
                             case 0:
                                 active = false; visible = false;
-                                menus[(int)MENUTYPES.INGAMESTART].Active = true;
+                                menus[(int)MENUTYPES.PLAYGAME].Active = true;
                                 break;
                             case 1:
                                 // Queued text is cleared so in-game messages do not show on the
                                 // main menu.
                                 TextWriter.Clear();
                                 active = false; visible = false;
-                                menus[(int)MENUTYPES.MAINMENU].Active = true;
+                                menus[(int)MENUTYPES.MAIN].Active = true;
                                 break;
                         }
                     }

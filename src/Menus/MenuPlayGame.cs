@@ -11,6 +11,7 @@ using Robot_Platformer.Helpers;
 using Robot_Platformer.Level;
 using Robot_Platformer.Level.ParserControls;
 using Robot_Platformer.Level.Sprites;
+using Robot_Platformer.Level.Sprites.GameControls;
 #endregion
 
 namespace Robot_Platformer.Menus
@@ -524,18 +525,18 @@ namespace Robot_Platformer.Menus
                         GV.startLabel = false;
                     // Drives one frame of the level. Only LOOSE and WIN change the screen; any
                     // other state just keeps playing.
-                    GameControls.gameStates finish = levelComponents.Update();
+                    gameStates finish = levelComponents.Update();
                     switch (finish)
                     {
                         // A loss replays the same level. pictureCollName is unchanged, so Load
                         // rebuilds it from the same texture.
-                        case GameControls.gameStates.LOOSE:
+                        case gameStates.LOOSE:
                             {
                                 GV.startLabel = true;
                                 Load(graphics, ref im);
                                 break;
                             }
-                        case GameControls.gameStates.WIN:
+                        case gameStates.WIN:
                             {
                                 randomPos = new Vector2(GM.random.Next(700), GM.random.Next(150));
                                 SoundControl.AddSound(soundType.WIN);

@@ -43,7 +43,7 @@ namespace Robot_Platformer.Level.Sprites.BrickControls
         protected float nextTimeFrameShift;
 
         /// <summary>
-        /// The Back fields are a second animation state, which magnet bricks use for player 2's
+        /// The Back fields are a second animation state, which updraft bricks use for player 2's
         /// charge.
         /// </summary>
         protected int aniLengthBack, animationIndexBack, frameIndexBack;
@@ -128,14 +128,14 @@ namespace Robot_Platformer.Level.Sprites.BrickControls
         }
 
         /// <summary>
-        /// Magnets recharge air one frame per timeFrame until the last frame; other bricks refresh
+        /// Updraft (AIR_UP) bricks recharge air one frame per timeFrame until the last frame; other bricks refresh
         /// the energy color of the given player.
         /// </summary>
         public void Update(ref PlayerControl player)
         {
             switch (type)
             {
-                case (int)bT.MAGNET:
+                case (int)brickType.AIR_UP:
                     if (nextTimeFrameShift < GV.TotalGameTime && frameIndex != aniLength - 1)
                     {
                         setTimeFrameShift();

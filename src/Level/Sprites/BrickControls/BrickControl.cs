@@ -161,7 +161,7 @@ namespace Robot_Platformer.Level.Sprites.BrickControls
             for (int x = i_startX[GV.currentPlayer]; x < i_endX[GV.currentPlayer]; x++)
                 for (int y = i_startY[GV.currentPlayer]; y < i_endY[GV.currentPlayer]; y++)
                     if (bricks[x][y].Type == 17)
-                        spriteBatch.Draw(GT.AnimationTex[(int)aTex.firstBrick][0], bricks[x][y].DrawPos[GV.currentPlayer],
+                        spriteBatch.Draw(GT.AnimationTex[(int)aTex.lightning][0], bricks[x][y].DrawPos[GV.currentPlayer],
                             null, Color.White, 0, new Vector2(32), 1, 0, 0);
 
             // Row and column zero are skipped, and so are tiles whose back animation index is -1.
@@ -178,7 +178,7 @@ namespace Robot_Platformer.Level.Sprites.BrickControls
                             case 18:        continue;
                         }
 
-                        spriteBatch.Draw(GT.AnimationTex[(int)aTex.brickPlayerSpecific][0], bricks[x][y].DrawPos[GV.currentPlayer],
+                        spriteBatch.Draw(GT.AnimationTex[(int)aTex.bricks][0], bricks[x][y].DrawPos[GV.currentPlayer],
                             null, bricks[x][y].EnergyColor[GV.currentPlayer], bricks[x][y].RotationBack, new Vector2(32, 32), 1, 0, 0);
                     }
         }
@@ -214,13 +214,13 @@ namespace Robot_Platformer.Level.Sprites.BrickControls
                         // tile is part see-through; the stored color stays unchanged.
                         brickedColor = bricks[x][y].EnergyColor[GV.currentPlayer];
                         brickedColor.A = 150;
-                        spriteBatch.Draw(GT.AnimationTex[(int)aTex.brickPlayerSpecific][0], bricks[x][y].DrawPos[GV.currentPlayer],
+                        spriteBatch.Draw(GT.AnimationTex[(int)aTex.bricks][0], bricks[x][y].DrawPos[GV.currentPlayer],
                             null, brickedColor, bricks[x][y].RotationBack, new Vector2(32, 32), 1, 0, 0);
                     }
 
             for (int i = 0; i < movingBricks.Length; i++)
                 if (movingBricks[i] != null)
-                    spriteBatch.Draw(GT.AnimationTex[(int)aTex.brickPlayerSpecific][0], movingBricks[i].DrawPos[GV.currentPlayer],
+                    spriteBatch.Draw(GT.AnimationTex[(int)aTex.bricks][0], movingBricks[i].DrawPos[GV.currentPlayer],
                         null, movingBricks[i].EnergyColor, 0, new Vector2(32, 32), 1, 0, 0);
         }
 

@@ -79,12 +79,12 @@ namespace Robot_Platformer.Level.Sprites.BulletControls
                         int brickindex = brickControl.BrickColPoint(e_Bullets[b].Pos);
                         switch (brickindex)
                         {
-                            // No brick (-1) and the three bgrShakeDestroyHard kinds let the shot
+                            // No brick (-1) and the three non-wall tiles (updraft, lightning, fire) let the shot
                             // fly on; any other brick index removes it.
                             case -1:
-                            case (int)Brick.Index.bgrShakeDestroyHard:
-                            case (int)Brick.Index.bgrShakeDestroyHard_2:
-                            case (int)Brick.Index.bgrShakeDestroyHard_3:
+                            case (int)BrickControls.brickType.AIR_UP:
+                            case (int)BrickControls.brickType.LIGHTNING:
+                            case (int)BrickControls.brickType.FIRE:
                                 break;
                             default:
                                 particleControl.AddParticle(ParticleControls.particleType.EXPLOSION_BULLET, e_Bullets[b].Pos);
@@ -152,9 +152,9 @@ namespace Robot_Platformer.Level.Sprites.BulletControls
                         switch (brickindex)
                         {
                             case -1:
-                            case (int)Brick.Index.bgrShakeDestroyHard:
-                            case (int)Brick.Index.bgrShakeDestroyHard_2:
-                            case (int)Brick.Index.bgrShakeDestroyHard_3:
+                            case (int)BrickControls.brickType.AIR_UP:
+                            case (int)BrickControls.brickType.LIGHTNING:
+                            case (int)BrickControls.brickType.FIRE:
                                 break;
                             default:
                                 SoundControl.AddSound(soundType.SMALL_EXPLOSION);

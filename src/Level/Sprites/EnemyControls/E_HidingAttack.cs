@@ -6,7 +6,6 @@ using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Robot_Platformer.Helpers;
-using Robot_Platformer.Helpers.Particles;
 using Robot_Platformer.Level.Sprites.BrickControls;
 using Robot_Platformer.Level.Sprites.EnemyControls;
 using Robot_Platformer.Level.Sprites.Players;

@@ -52,7 +52,7 @@ namespace Robot_Platformer.Level.Sprites.EnemyControls
             // update, not scaled by real elapsed time.
             pos += dir * 16.6f; 
             var temp = brickControl.BrickColRects(
-                         GM.RectAddVector(collisionRect, pos), ref pos, -collisionRect.Right, -collisionRect.Left + GV.LevelSize, -collisionRect.Bottom, -collisionRect.Top + GV.LevelSize);
+                         GM.RectAddVector(collisionRect, pos), ref pos, -collisionRect.Right, -collisionRect.Left + GV.LevelSize, -collisionRect.Bottom, -collisionRect.Top + GV.LevelSize, false);
 
             for (int i = 0; i < temp.Count; i++)
             {

@@ -9,7 +9,6 @@ using Microsoft.Xna.Framework.Content;
 using Robot_Platformer.Helpers;
 using Robot_Platformer.Helpers.Graphics;
 using Robot_Platformer.Level.Sprites.HeartControls;
-using Robot_Platformer.Screens;
 using Robot_Platformer.Level.Sprites.BrickControls;
 
 namespace Robot_Platformer.Level.Sprites.EnemyControls

@@ -10,7 +10,6 @@ using Microsoft.Xna.Framework.Content;
 using Robot_Platformer.Helpers;
 using Robot_Platformer.Helpers.Graphics;
 using Robot_Platformer.Level.Sprites.HeartControls;
-using Robot_Platformer.Screens;
 using Robot_Platformer.Level.Sprites.BrickControls;
 
 namespace Robot_Platformer.Level.Sprites.EnemyControls
@@ -98,7 +97,7 @@ namespace Robot_Platformer.Level.Sprites.EnemyControls
 
             Color tempColor = aniPlayer.StartColor;
             // Alpha rises by 2 each frame up to 254, letting the enemy fade back in after a
-            // dragger.
+            // fire tile.
             if (tempColor.A < 254) tempColor.A += 2;
 
             bool endWalk = false;
@@ -110,18 +109,18 @@ namespace Robot_Platformer.Level.Sprites.EnemyControls
 
                 for (int i = 0; i < bricks.Count; ++i)
                 {
-                    // Standing blocks always turn the walker; any other touched brick turns it
+                    // A wall push (LEFT or RIGHT) always turns the walker; any other touched brick turns it
                     // with chance walk_turnWal per frame.
-                    if (bricks[i].Type == (int)bT.BLOCK_DESTROY_CAN_STAND || bricks[i].Type == (int)bT.BLOCK_CAN_STAND || (GM.random.Next(1000) / 1000f < walk_turnWal))
+                    if (bricks[i].Type == (int)brickType.LEFT || bricks[i].Type == (int)brickType.RIGHT || (GM.random.Next(1000) / 1000f < walk_turnWal))
                     {
                         endWalk= true;
                         dirWalk.X = -dirWalk.X;
                         break;
                     }
 
-                    if (bricks[i].Type == (int)bT.DRAGGER_M150NEWTON)
+                    if (bricks[i].Type == (int)brickType.FIRE)
                     {
-                        // On a dragger the enemy fades by 4 per frame, down to about 150 alpha,
+                        // On fire the enemy fades by 4 per frame, down to about 150 alpha,
                         // and stops shooting.
                         if ( tempColor.A > 150 ) tempColor.A -= 4;
                         walkOnDrager = true;

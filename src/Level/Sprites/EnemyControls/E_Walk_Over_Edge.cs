@@ -118,7 +118,7 @@ namespace Robot_Platformer.Level.Sprites.EnemyControls
             pos += dir;
 
             Color startColor = aniPlayer.StartColor;
-            // The sprite fades in by 2 alpha per update up to 255, and a dissolve block below
+            // The sprite fades in by 2 alpha per update up to 255, and a fire tile
             // takes 4 back per update while alpha is above 150.
             if (startColor.A < 254)
                 startColor.A += 2;
@@ -129,7 +129,7 @@ namespace Robot_Platformer.Level.Sprites.EnemyControls
             {
                 // pos is passed by ref, so BrickColRects may push the enemy out of bricks. The
                 // bounds keep the collision box inside 0 to GV.LevelSize.
-                List<Brick> brickCols = brickControl.BrickColRects(collisionRect.AddVector(pos), ref pos,
+                List<Brick> brickCols = brickControl.BrickColRects(GM.RectAddVector(collisionRect, pos), ref pos,
                     -collisionRect.Right,
                     -collisionRect.Left + GV.LevelSize,
                     -collisionRect.Bottom,
@@ -139,14 +139,14 @@ namespace Robot_Platformer.Level.Sprites.EnemyControls
                     // Any touching brick has a chance of walk_turnWal, checked per brick, to cause
                     // a random turn. Only the first turn is applied, so the direction flips at
                     // most once per update.
-                    if (brickCols[i].Type == (int)BlockType.WALL_BLOCK || brickCols[i].Type == (int)BlockType.PLAT_BLOCK || (GM.random.Next(1000) / 1000f < walk_turnWal))
+                    if (brickCols[i].Type == (int)brickType.LEFT || brickCols[i].Type == (int)brickType.RIGHT || (GM.random.Next(1000) / 1000f < walk_turnWal))
                     {
                         horMov = true;
                         dirWalk.X = -dirWalk.X;
                         break;
                     }
 
-                    if (brickCols[i].Type == (int)BlockType.DISSOLVE_BLOCK)
+                    if (brickCols[i].Type == (int)brickType.FIRE)
                     {
                         if (startColor.A > 150)
                             startColor.A -= 4;
@@ -159,7 +159,7 @@ namespace Robot_Platformer.Level.Sprites.EnemyControls
 
             CheckCollision(ref player[enemyPlayerIndex], ref bulletParticle);
 
-            // The enemy does not shoot while standing on a dissolve block.
+            // The enemy does not shoot while standing in fire.
             if (!onPlat)
                 UpdateShooter(ref bulletControl, ref player[enemyPlayerIndex]);
 

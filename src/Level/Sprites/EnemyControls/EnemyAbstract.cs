@@ -111,7 +111,7 @@ namespace Robot_Platformer.Level.Sprites.EnemyControls
 
                     // The enemy is tilted by rotationHit, left or right at random with even odds.
                     this.aniPlayer.Rotation = GM.random.Next(100) < 50 ? this.rotationHit : -this.rotationHit;
-                    player.PushHead(new Vector2(-pushStrength, 0.0f));
+                    player.PushHead(new Vector2(-pushStrength, 0.0f), false);
                     
                     readyForMurder = true;
                     GV.p_energy[player.PlayerNr] -= touchDamage;
@@ -131,7 +131,7 @@ namespace Robot_Platformer.Level.Sprites.EnemyControls
                     endedOn = true;
                     
                     this.aniPlayer.Rotation = GM.random.Next(100) < 50 ? this.rotationHit : -this.rotationHit;
-                    player.PushHead(new Vector2(pushStrength, 0.0f));
+                    player.PushHead(new Vector2(pushStrength, 0.0f), false);
                     
                     readyForMurder = true;
                     GV.p_energy[player.PlayerNr] -= touchDamage;
@@ -152,7 +152,7 @@ namespace Robot_Platformer.Level.Sprites.EnemyControls
                     
                     this.aniPlayer.Rotation = GM.random.Next(100) < 50 ? this.rotationHit : -this.rotationHit;
                     // Touching the underside pushes the player downward.
-                    player.PushHead(new Vector2(0.0f, pushStrength));
+                    player.PushHead(new Vector2(0.0f, pushStrength), false);
                     
                     readyForMurder = true;
                     GV.p_energy[player.PlayerNr] -= touchDamage;

@@ -8,9 +8,6 @@ namespace Robot_Platformer.Level.Sprites.GameControls
     using Microsoft.Xna.Framework.Input;
     using Robot_Platformer.Helpers.Graphics;
     using Robot_Platformer.Level.Sprites.BrickControls;
-    using Robot_Platformer.Level.Sprites.ButtonControls;
-    using Robot_Platformer.Level.Sprites.ButtonObjectControls;
-    using Robot_Platformer.Level.Sprites.ButtonPressControls;
     using Robot_Platformer.Level.Sprites.EnemyControls;
     using Robot_Platformer.Level.Sprites.HeartControls;
     using Robot_Platformer.Level.Sprites.Players;

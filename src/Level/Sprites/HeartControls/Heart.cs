@@ -118,7 +118,7 @@ namespace Robot_Platformer.Level.Sprites.HeartControls
                 frame %= aniLength;
             }
 
-            Rectangle rect = colRect.AddVector(pos);
+            Rectangle rect = GM.RectAddVector(colRect, pos);
             List<int> playersPickedUp = new List<int>();
 
             for (int i = 0; i < GV.NrOfPlayers; i++)
@@ -132,7 +132,7 @@ namespace Robot_Platformer.Level.Sprites.HeartControls
                 // picking up energy, only if this heart is not yet taken by them, and only when
                 // the boxes overlap. The returned list holds the indices of players who picked it
                 // up this call.
-                if (GV.p_energy[i] < GV.P_maxEnergy && !player[i].PickedUpEnergy && !playerPickedUp[i] && rect.Intersects(player[i].Col.AddVector(player[i].Pos)))
+                if (GV.p_energy[i] < GV.P_maxEnergy && !player[i].PickedUpEnergy && !playerPickedUp[i] && rect.Intersects(GM.RectAddVector(player[i].Col, player[i].Pos)))
                 {
                     playersPickedUp.Add(i);
                     playerPickedUp[i] = true;

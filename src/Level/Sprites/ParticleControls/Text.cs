@@ -6,7 +6,7 @@ using Robot_Platformer.Helpers;
 namespace Robot_Platformer.Level.Sprites.ParticleControls
 {
     /// <summary>
-    /// Floating text particle: types below WRITE_SCORE grow and fade out, and other types step
+    /// Floating text particle: types below EXPLOSION_FIRE grow and fade out, and other types step
     /// through animation frames.
     /// </summary>
     public class Text : ParticleAbstract
@@ -26,7 +26,7 @@ namespace Robot_Platformer.Level.Sprites.ParticleControls
 
         public override void Update(int aniLength)
         {
-            if (pType < particleType.WRITE_SCORE)
+            if (pType < particleType.EXPLOSION_FIRE)
             {
                 this.scale += 0.01f;
 

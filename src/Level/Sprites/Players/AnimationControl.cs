@@ -201,7 +201,7 @@ namespace Robot_Platformer.Level.Sprites.Players
             }
             // Fly_legs is only used as the facing flag. Every layer was just given the same
             // SpriteEffect, so any of them would do. The x offset changes sign when facing left.
-            if (playerState == (int)PlayerState.CRAWL)
+            if (playerState == (int)states.CRAWL)
             {
                 if (getDown.EndLoop)
                 {
@@ -254,7 +254,7 @@ namespace Robot_Platformer.Level.Sprites.Players
                     }
                 }
             }
-            else if (playerState == (int)PlayerState.STAND || playerState == (int)PlayerState.RUN)
+            else if (playerState == (int)states.STAND || playerState == (int)states.RUN)
             {
                 if (getUp.EndLoop)
                 {
@@ -309,7 +309,7 @@ namespace Robot_Platformer.Level.Sprites.Players
             // run or crawl loop does not advance.
             switch (playerState)
             {
-                case (int)PlayerState.STAND:
+                case (int)states.STAND:
                     if (getUp.EndLoop)
                     {
                         stand_torso.Update();
@@ -320,7 +320,7 @@ namespace Robot_Platformer.Level.Sprites.Players
                         getUp.Update();
                     }
                     break;
-                case (int)PlayerState.RUN:
+                case (int)states.RUN:
                     if (getUp.EndLoop)
                     {
                         run_torso.Update();
@@ -331,15 +331,15 @@ namespace Robot_Platformer.Level.Sprites.Players
                         getUp.Update();
                     }
                     break;
-                case (int)PlayerState.JUMP:
+                case (int)states.JUMP:
                     jump_torso.Update();
                     jump_legs.Update();
                     break;
-                case (int)PlayerState.FLY:
+                case (int)states.FLY:
                     fly_torso.Update();
                     fly_legs.Update();
                     break;
-                case (int)PlayerState.CRAWL:
+                case (int)states.CRAWL:
                     if (getDown.EndLoop)
                     {
                         crawl.Update();
@@ -348,11 +348,11 @@ namespace Robot_Platformer.Level.Sprites.Players
                     {
                         getDown.Update();
                     }break;
-                // DUCKING and DYING advance nothing. BACK2LIFE has no case here, so it also
+                // LADDER and LIGHTNING advance nothing. DEAD has no case here, so it also
                 // advances nothing.
-                case (int)PlayerState.DUCKING:
+                case (int)states.LADDER:
                     break;
-                case (int)PlayerState.DYING:
+                case (int)states.LIGHTNING:
                     break;
             }
 
@@ -371,7 +371,7 @@ namespace Robot_Platformer.Level.Sprites.Players
             // Draw order is layering order within the SpriteBatch. Later calls appear on top.
             switch (playerState)
             {
-                case (int)PlayerState.STAND:
+                case (int)states.STAND:
                     if (getUp.EndLoop)
                     {
                         stand_legs.Render(spriteBatch);
@@ -387,7 +387,7 @@ namespace Robot_Platformer.Level.Sprites.Players
                         getUp.Render(spriteBatch);
                     }
                     break;
-                case (int)PlayerState.RUN:
+                case (int)states.RUN:
                     if (getUp.EndLoop)
                     {
                         // RUN draws the torso before the legs, so the legs cover it. The other
@@ -403,14 +403,14 @@ namespace Robot_Platformer.Level.Sprites.Players
                         getUp.Render(spriteBatch);
                     }
                     break;
-                case (int)PlayerState.JUMP:
+                case (int)states.JUMP:
                     jump_legs.Render(spriteBatch);
                     if (!shooting)
                     {
                         jump_torso.Render(spriteBatch);
                     }
                     break;
-                case (int)PlayerState.FLY:
+                case (int)states.FLY:
                     fly_legs.Render(spriteBatch);
                     if (!shooting)
                     {
@@ -419,7 +419,7 @@ namespace Robot_Platformer.Level.Sprites.Players
                     break;
                 // No torso is drawn while crawling or during a transition. The crawl and getDown
                 // sheets are drawn on their own as a single layer.
-                case (int)PlayerState.CRAWL:
+                case (int)states.CRAWL:
                     if (getDown.EndLoop)
                     {
                         crawl.Render(spriteBatch);
@@ -428,19 +428,19 @@ namespace Robot_Platformer.Level.Sprites.Players
                     {
                         getDown.Render(spriteBatch);
                     }break;
-                case (int)PlayerState.DUCKING:
+                case (int)states.LADDER:
                     break;
-                case (int)PlayerState.DYING:
+                case (int)states.LIGHTNING:
                     break;
-                case (int)PlayerState.BACK2LIFE:
+                case (int)states.DEAD:
                     break;
             }
 
 
             // The shooting torso and the head go last so they sit over the body. Both are hidden
-            // while dying or coming back to life, though the body switch draws nothing for those
+            // in the LIGHTNING and DEAD states, though the body switch draws nothing for those
             // states anyway.
-            if (playerState != (int)PlayerState.DYING && playerState != (int)PlayerState.BACK2LIFE)
+            if (playerState != (int)states.LIGHTNING && playerState != (int)states.DEAD)
             {
                 if (shooting)
                 {

@@ -46,7 +46,7 @@ namespace Robot_Platformer.Level.Sprites.Players
         int LEFT, RIGHT, UP, DOWN, CRAWL_LEFT, CRAWL_RIGHT, CRAWL_UP, CRAWL_DOWN;
 
         bool flyBool = false, airUp = false, airAgain = false;
-        int playerState = (int)PlayerConstants.stand;
+        int playerState = (int)states.STAND;
         bool firstTimeDown = true, firstTimeUp = true;
         float playerXSpeed = 0;
         float p_shootPower, p_jumpPower;
@@ -243,7 +243,7 @@ namespace Robot_Platformer.Level.Sprites.Players
         public void Pressed(bool left, bool right, bool up, bool down, bool shoot)
         {
             // No input is taken while the lightning flag is set or during the death explosion.
-            if (!isLightning && playerState != (int)PlayerConstants.getEnergy)
+            if (!isLightning && playerState != (int)states.DEAD)
             {
                 this.left = left; this.right = right; upPresed = up;
                 float player_speed_A = 0.020f;
@@ -282,14 +282,14 @@ namespace Robot_Platformer.Level.Sprites.Players
                     // zeroed so the hold turns into flying on the next frame.
                     if (enemyKilled)
                     {
-                        if (playerState != (int)PlayerConstants.getDown)
+                        if (playerState != (int)states.CRAWL)
                         {
                             enemyKilled = false;
                             upJump = 0;
                          
                             ani.Fly_legs.TimeFrame = ani.Fly_torso.TimeFrame = 60;
                             ani.Fly_torso.SetFrame(0); ani.Fly_legs.SetFrame(0);
-                            playerState = (int)PlayerConstants.jump;
+                            playerState = (int)states.JUMP;
                             ani.Jump_legs.SetFrame(0);
                             ani.Jump_torso.SetFrame(0);
 
@@ -297,7 +297,7 @@ namespace Robot_Platformer.Level.Sprites.Players
                     }
                     // While flying, holding up spends the boost unless a shot is under way; at 0
                     // the fly animation is parked at the frame time 60.
-                    if (playerState == (int)PlayerConstants.fly)
+                    if (playerState == (int)states.FLY)
                     {
                         if (!shooting)
                         {
@@ -325,7 +325,7 @@ namespace Robot_Platformer.Level.Sprites.Players
                         }
 
                     }
-                    else if (playerState != (int) PlayerConstants.getDown && ani.GetDown.EndLoop && ani.GetUp.EndLoop)
+                    else if (playerState != (int) states.CRAWL && ani.GetDown.EndLoop && ani.GetUp.EndLoop)
                     {
                         // Only a full budget starts a jump, which stamps the 300 ms delay that
                         // blocks refilling upJump on ground right away.
@@ -334,7 +334,7 @@ namespace Robot_Platformer.Level.Sprites.Players
                             if (upJump == upJumpMax)
                             {
                                 up_delay = GV.TotalGameTime + 300f;
-                                playerState = (int)PlayerConstants.jump;
+                                playerState = (int)states.JUMP;
                                 // When the previous frame was inside an updraft the jump animation
                                 // keeps going instead of restarting.
                                 if (!airAgain)
@@ -346,18 +346,18 @@ namespace Robot_Platformer.Level.Sprites.Players
                             dir.Y -= 0.85f;
                             upJump -= 5.54f;
                         }
-                        else if (playerState == (int)PlayerConstants.jump)
+                        else if (playerState == (int)states.JUMP)
                         {
-                            playerState = (int)PlayerConstants.fly;
+                            playerState = (int)states.FLY;
                             upJump = 0;
                             ani.Fly_torso.TimeFrame = ani.Fly_legs.TimeFrame = 60;
                             ani.Fly_torso.SetFrame(0); ani.Fly_legs.SetFrame(0);
                         }
                     }
                 }
-                else if (playerState == (int)PlayerConstants.jump)
+                else if (playerState == (int)states.JUMP)
                 {
-                    playerState = (int)PlayerConstants.fly;
+                    playerState = (int)states.FLY;
                     upJump = 0;
 
                     ani.Fly_torso.TimeFrame = ani.Fly_legs.TimeFrame = 60;
@@ -370,14 +370,14 @@ namespace Robot_Platformer.Level.Sprites.Players
 
                 if (down)
                 {
-                    if (!shooting && (playerState == (int)PlayerConstants.run || playerState == (int)PlayerConstants.stand || playerState == (int)PlayerConstants.getDown))
+                    if (!shooting && (playerState == (int)states.RUN || playerState == (int)states.STAND || playerState == (int)states.CRAWL))
                         crawlAttemp = true;
                 }
                 else 
                 {
                     // Releasing down while crouched only marks a stand-up attempt; the collision
                     // step decides whether there is headroom.
-                    if (playerState == (int)PlayerConstants.getDown)
+                    if (playerState == (int)states.CRAWL)
                         standUpAttemp = true;
                     crawlAttemp = false;
                 }
@@ -386,7 +386,7 @@ namespace Robot_Platformer.Level.Sprites.Players
 
                 // SHOOTING //
                 shootPressed = false;
-                if (shoot && playerState != (int)PlayerConstants.getDown)
+                if (shoot && playerState != (int)states.CRAWL)
                 {
                     shootPressed = true;
                     // A new shot cannot start during a stand-up attempt or while the previous shot
@@ -408,16 +408,16 @@ namespace Robot_Platformer.Level.Sprites.Players
         {
             // Energy below zero starts the death explosion once; the state check stops it from
             // repeating each frame.
-            if (GV.p_energy[playerNr] < 0 && playerState!=(int)PlayerConstants.getEnergy)
+            if (GV.p_energy[playerNr] < 0 && playerState!=(int)states.DEAD)
             {
                 SoundControl.AddSound(soundType.BIG_EXPLOSION);
-                playerState = (int)PlayerConstants.getEnergy;
+                playerState = (int)states.DEAD;
                 Rectangle rect = GM.RectAddVector(col, pos);
 
                 for (int i = 0; i < 20; i++)
                     particleControl.AddParticle(particleType.EXPLOSION_DEAD, new Vector2(GM.random.Next(rect.Left, rect.Right), GM.random.Next(rect.Top, rect.Bottom)));
             }
-            if (!isLightning && playerState != (int)PlayerConstants.getEnergy)
+            if (!isLightning && playerState != (int)states.DEAD)
             {
                 // Gravity 0.333 plus push is added each frame, then scaled by 16.6, a frame time
                 // in ms at about 60 fps.
@@ -432,7 +432,7 @@ namespace Robot_Platformer.Level.Sprites.Players
                 /* PLAYER TERRAIN COLLISION START */
                 Vector2 calcPos = pos; List<Brick> bricks;
 
-                if (playerState == (int)PlayerConstants.getDown && !standUpAttemp)
+                if (playerState == (int)states.CRAWL && !standUpAttemp)
                 {
                     col = colDown; 
                     bricks = brickControl.BrickColRects(GM.RectAddVector(col, pos), ref calcPos, CRAWL_LEFT, CRAWL_RIGHT, CRAWL_UP, CRAWL_DOWN, upPresed);
@@ -454,7 +454,7 @@ namespace Robot_Platformer.Level.Sprites.Players
                                 crawlAttemp = true;
                                 crawling = true;
                                 calcPos = pos;
-                                playerState = (int)PlayerConstants.getDown;
+                                playerState = (int)states.CRAWL;
                                 bricks = brickControl.BrickColRects(GM.RectAddVector(col, pos), ref calcPos, CRAWL_LEFT, CRAWL_RIGHT, CRAWL_UP, CRAWL_DOWN, upPresed);
                                 break;
                             }
@@ -470,7 +470,7 @@ namespace Robot_Platformer.Level.Sprites.Players
                     // Every state except fly and crouch is set to jump before the brick loop;
                     // touching ground puts it back to run or stand, so with no ground the player
                     // stays airborne.
-                    if (playerState != (int)PlayerConstants.fly && playerState != (int)PlayerConstants.getDown)
+                    if (playerState != (int)states.FLY && playerState != (int)states.CRAWL)
                     {
                         // The jump animation restarts from a run only outside the frame 18 to 21
                         // and 7 to 10 ranges of the run cycle.
@@ -479,7 +479,7 @@ namespace Robot_Platformer.Level.Sprites.Players
                             ani.Jump_torso.SetFrame(0);
                             ani.Jump_legs.SetFrame(0);
                         }
-                        playerState = (int)PlayerConstants.jump;
+                        playerState = (int)states.JUMP;
                     }
                     /* FLYING UP AFTER JUMP END */
                     /* MAIN FOR */
@@ -503,7 +503,7 @@ namespace Robot_Platformer.Level.Sprites.Players
                                         crawling = false;
                                         if (crawlAttemp)
                                         {
-                                            playerState = (int)PlayerConstants.getDown;
+                                            playerState = (int)states.CRAWL;
                                             if (firstTimeDown)
                                             {
                                                 ani.GetDown.Frame = 0;
@@ -514,7 +514,7 @@ namespace Robot_Platformer.Level.Sprites.Players
                                         }
                                         else
                                         {
-                                            playerState = (int)PlayerConstants.stand;
+                                            playerState = (int)states.STAND;
                                             SetNotGetDown();
                                             if (firstTimeUp)
                                             {
@@ -526,7 +526,7 @@ namespace Robot_Platformer.Level.Sprites.Players
                                     }
                                     else if (crawlAttemp)
                                     {
-                                        playerState = (int)PlayerConstants.getDown;
+                                        playerState = (int)states.CRAWL;
                                         if (!crawling && firstTimeDown)
                                         {
                                             ani.GetDown.Frame = 0;
@@ -553,13 +553,13 @@ namespace Robot_Platformer.Level.Sprites.Players
                                         // a wall after the ground brick is handled in its own
                                         // case.
                                         if (tempTestFromCollision)
-                                            playerState = (int)PlayerConstants.stand;
+                                            playerState = (int)states.STAND;
                                         else
                                         {
-                                            if (playerState == (int)PlayerConstants.fly)
+                                            if (playerState == (int)states.FLY)
                                                 ani.Run_torso.Frame = ani.Run_legs.Frame = 18;
 
-                                            playerState = (int)PlayerConstants.run;
+                                            playerState = (int)states.RUN;
                                         }
                                         if (!isRunFrame)
                                         {
@@ -580,7 +580,7 @@ namespace Robot_Platformer.Level.Sprites.Players
                                     push = Vector2.Zero;
                                     notOnGround = false;
                                     upJump = 0;
-                                    playerState = (int)PlayerConstants.fly;
+                                    playerState = (int)states.FLY;
                                     ani.Fly_torso.TimeFrame = ani.Fly_legs.TimeFrame = 60;
                                     SetNotGetDown();
                                     break;
@@ -594,7 +594,7 @@ namespace Robot_Platformer.Level.Sprites.Players
                                     if (bricks[i].EffectAir[0] > 0.2f)
                                     {
                                         upJump = upJumpMax; upFly = upFlyMax;
-                                        playerState = (int)PlayerConstants.jump;
+                                        playerState = (int)states.JUMP;
                                         ani.Fly_torso.TimeFrame = ani.Fly_legs.TimeFrame = 60;
                                     }
                                     break;
@@ -623,8 +623,8 @@ namespace Robot_Platformer.Level.Sprites.Players
                             case 0:
                                 {
                                     push = Vector2.Zero;
-                                    if (playerState == (int)PlayerConstants.run)
-                                        playerState = (int)PlayerConstants.stand;
+                                    if (playerState == (int)states.RUN)
+                                        playerState = (int)states.STAND;
                                     tempTestFromCollision = true;
                                     break;
                                 }
@@ -632,8 +632,8 @@ namespace Robot_Platformer.Level.Sprites.Players
                             case 1:
                                 {
                                     push = Vector2.Zero;
-                                    if (playerState == (int)PlayerConstants.run)
-                                        playerState = (int)PlayerConstants.stand;
+                                    if (playerState == (int)states.RUN)
+                                        playerState = (int)states.STAND;
                                     tempTestFromCollision = true;
                                     break;
                                 }
@@ -647,16 +647,16 @@ namespace Robot_Platformer.Level.Sprites.Players
                         {
                             SetNotGetDown(); SetNotGetUp();
                             crawling = false;
-                            if (playerState != (int)PlayerConstants.jump)
-                                playerState = (int)PlayerConstants.fly;
+                            if (playerState != (int)states.JUMP)
+                                playerState = (int)states.FLY;
                             else if (isRunFrame && !flyBool)
                             {
-                                playerState = (int)PlayerConstants.fly;
+                                playerState = (int)states.FLY;
                                 ani.Fly_legs.SetFrame(7);
                                 ani.Fly_torso.SetFrame(7);
                             }
                         }
-                        isRunFrame = playerState == (int)PlayerConstants.run;
+                        isRunFrame = playerState == (int)states.RUN;
                         standUpAttemp = false;
                         flyBool = false;
                     }
