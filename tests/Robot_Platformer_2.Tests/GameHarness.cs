@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Reflection;
 using System.Runtime.InteropServices;
@@ -21,7 +22,6 @@ namespace Robot_Platformer_2.Tests
     /// </summary>
     internal sealed class VirtualPad
     {
-        [UnmanagedFunctionPointer(CallingConvention.Cdecl)] public delegate int Hint(string name, string value);
         [UnmanagedFunctionPointer(CallingConvention.Cdecl)] delegate int AttachVirtual(int type, int naxes, int nbuttons, int nhats);
         [UnmanagedFunctionPointer(CallingConvention.Cdecl)] delegate IntPtr Open(int deviceIndex);
         [UnmanagedFunctionPointer(CallingConvention.Cdecl)] delegate int SetButton(IntPtr joystick, int button, byte value);
@@ -29,7 +29,6 @@ namespace Robot_Platformer_2.Tests
 
         static readonly IntPtr sdl = (IntPtr)typeof(Game).Assembly.GetType("Sdl").GetField("NativeLibrary").GetValue(null);
         static T Fn<T>(string name) { return Marshal.GetDelegateForFunctionPointer<T>(NativeLibrary.GetExport(sdl, name)); }
-        public static readonly Hint SetHint = Fn<Hint>("SDL_SetHint");
         static readonly AttachVirtual attach = Fn<AttachVirtual>("SDL_JoystickAttachVirtual");
         static readonly Open open = Fn<Open>("SDL_JoystickOpen");
         static readonly SetButton setButton = Fn<SetButton>("SDL_JoystickSetVirtualButton");
@@ -57,87 +56,104 @@ namespace Robot_Platformer_2.Tests
     /// <summary>
     /// Starts Game1 as Program does and runs a script in it, one step a frame. The script yields
     /// conditions; each is asked once a frame until it holds, within a frame budget.
+    /// Each game runs in a process of its own, as the program does: Mesa cannot open a second
+    /// SDL window in a process after the first one's SDL_Quit, and the program's statics start
+    /// fresh.
     /// </summary>
     internal sealed class GameHarness : GameComponent
     {
         public readonly Game1 Game1;
         public readonly List<VirtualPad> Pads = new List<VirtualPad>();
-        public readonly string SaveFolder;
         IEnumerator<Func<bool>> script;
         int waited;
         public int Frames;
         public bool Finished;
+        Exception failure;
 
-        GameHarness(Game1 game, string saveFolder) : base(game)
+        GameHarness(Game1 game) : base(game)
         {
             Game1 = game;
-            SaveFolder = saveFolder;
         }
 
         /// <summary>
-        /// Gives the program's statics what a fresh start has, then runs the script in a new game
-        /// with the given number of pads. Returns whether the script ran to its end.
+        /// Runs the script (a static method of the type, taking the harness) in a new game
+        /// process with the given number of pads, in trial or in the full game (the test's own
+        /// call), saving under the given folder. Returns whether the script ran to its end.
         /// </summary>
-        public static GameHarness Run(Func<GameHarness, IEnumerable<Func<bool>>> script, int pads = 1, bool trial = true)
+        public static bool Run(Type type, string script, int pads = 1, bool trial = true, string saveFolder = null)
         {
-            ResetStatics(trial);
-            // Mesa's GLX crashes when SDL opens the display again after an earlier game's
-            // SDL_Quit; through EGL one process can run one game after another. SDL_Quit clears
-            // hints, so it is set before each game.
-            VirtualPad.SetHint("SDL_VIDEO_X11_FORCE_EGL", "1");
-            using (var game = new Game1())
+            var start = new ProcessStartInfo("dotnet") { RedirectStandardOutput = true, RedirectStandardError = true };
+            foreach (var arg in new[] { typeof(GameHarness).Assembly.Location, type.FullName, script, pads.ToString(), trial.ToString(),
+                                        saveFolder ?? NewSaveFolder() })
+                start.ArgumentList.Add(arg);
+            using (var process = Process.Start(start))
             {
-                var h = new GameHarness(game, StorageDevice.RootPath);
-                for (int i = 0; i < pads; i++)
-                    h.Pads.Add(new VirtualPad());
-                h.script = script(h).GetEnumerator();
-                game.Components.Add(h);
-                game.Run();
-                return h;
+                var error = process.StandardError.ReadToEndAsync();
+                string output = process.StandardOutput.ReadToEnd();
+                Assert.True(process.WaitForExit(5 * 60 * 1000), "the game did not end");
+                Assert.True(process.ExitCode == 0, output + error.Result);
+                return output.Contains("script finished");
             }
         }
 
-        public static void ResetStatics(bool trial)
+        public static string NewSaveFolder()
         {
-            Guide.IsTrialMode = trial;
-            var gamers = typeof(SignedInGamerCollection).GetField("gamers", BindingFlags.NonPublic | BindingFlags.Instance);
-            Array.Clear((Array)gamers.GetValue(Gamer.SignedInGamers));
-            StorageDevice.RootPath = Path.Combine(Path.GetTempPath(), "rp2-tests-" + Guid.NewGuid().ToString("N"));
-            GV.pictureCollName = 88;
-            GV.NrOfPlayers = 2;
-            GV.currentPlayer = 0;
-            GV.killAllEnemy = false;
-            GV.startLabel = true;
-            GV.TotalGameTime = 0;
-            MenuAbstract.closeDown = false;
-            SoundControl.soundOn = true;
-            SetStatic(typeof(MenuAbstract), "BeginShowStorageDeviceSelectorActive", 0);
-            SetStatic(typeof(MenuAbstract), "gamer", null);
-            SetStatic(typeof(MenuAbstract), "_dev", null);
-            SetStatic(typeof(MenuAbstract), "loadDingTextCount", 0);
+            return Path.Combine(Path.GetTempPath(), "rp2-tests-" + Guid.NewGuid().ToString("N"));
         }
 
-        static void SetStatic(Type type, string name, object value)
+        /// <summary>
+        /// The game process: type, script, pads, trial, save folder.
+        /// </summary>
+        public static int Main(string[] args)
         {
-            var field = type.GetField(name, BindingFlags.NonPublic | BindingFlags.Static);
-            field.SetValue(null, field.FieldType.IsEnum ? Enum.ToObject(field.FieldType, value) : value);
+            Guide.IsTrialMode = bool.Parse(args[3]);
+            StorageDevice.RootPath = args[4];
+            var method = typeof(GameHarness).Assembly.GetType(args[0]).GetMethod(args[1], BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Static);
+            try
+            {
+                using (var game = new Game1())
+                {
+                    var h = new GameHarness(game);
+                    for (int i = 0; i < int.Parse(args[2]); i++)
+                        h.Pads.Add(new VirtualPad());
+                    h.script = ((IEnumerable<Func<bool>>)method.Invoke(null, new object[] { h })).GetEnumerator();
+                    game.Components.Add(h);
+                    game.Run();
+                    if (h.failure != null)
+                        throw h.failure;
+                    Console.WriteLine(h.Finished ? "script finished" : "game ended before the script");
+                    return 0;
+                }
+            }
+            catch (Exception e)
+            {
+                Console.WriteLine(e);
+                return 1;
+            }
         }
 
         public override void Update(GameTime gameTime)
         {
             Frames++;
-            if (script.Current != null && !script.Current())
+            try
             {
-                if (++waited > 60 * 60)
-                    throw new TimeoutException("script step timed out at frame " + Frames);
-                return;
-            }
-            waited = 0;
-            if (!script.MoveNext())
-            {
+                if (script.Current != null && !script.Current())
+                {
+                    if (++waited > 60 * 60)
+                        throw new TimeoutException("script step timed out at frame " + Frames + " in slot " + ActiveSlot);
+                    return;
+                }
+                waited = 0;
+                if (script.MoveNext())
+                    return;
                 Finished = true;
-                Game.Exit();
             }
+            catch (Exception e)
+            {
+                // The game is closed as usual; Run rethrows once it has.
+                failure = e;
+            }
+            Game.Exit();
         }
 
         // ---------------------------------------------------------------- what the game shows
@@ -151,7 +167,7 @@ namespace Robot_Platformer_2.Tests
         {
             for (var t = o.GetType(); t != null; t = t.BaseType)
             {
-                var f = t.GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
+                var f = t.GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static);
                 if (f != null)
                     return (T)f.GetValue(o);
             }
@@ -196,11 +212,12 @@ namespace Robot_Platformer_2.Tests
         // ---------------------------------------------------------------- steps
 
         /// <summary>
-        /// Waits until the menu in the slot is active and takes input.
+        /// Waits until the menu in the slot is active and takes input (the play screen takes it as
+        /// soon as it is active).
         /// </summary>
         public Func<bool> Shown(MENUTYPES slot)
         {
-            return () => ActiveSlot == (int)slot && Field<bool>(Active, "visible");
+            return () => ActiveSlot == (int)slot && (slot == MENUTYPES.PLAYGAME || Field<bool>(Active, "visible"));
         }
 
         public Func<bool> Wait(int frames)

@@ -15,7 +15,7 @@ namespace Robot_Platformer_2.Tests
         [Fact]
         public void TrialMainMenuMovesTheSelectionAndBGoesBackToTheTitle()
         {
-            Assert.True(GameHarness.Run(TrialMainMenu).Finished);
+            Assert.True(GameHarness.Run(typeof(MenuTests), nameof(TrialMainMenu)));
         }
 
         static IEnumerable<Func<bool>> TrialMainMenu(GameHarness h)

@@ -11,7 +11,7 @@ namespace Robot_Platformer_2.Tests
         [Fact]
         public void LoadingScreenCountsDownThenTheTitleShowsWithAllContentLoaded()
         {
-            Assert.True(GameHarness.Run(Script).Finished);
+            Assert.True(GameHarness.Run(typeof(StartTests), nameof(Script)));
         }
 
         static IEnumerable<Func<bool>> Script(GameHarness h)
