@@ -14,13 +14,17 @@ namespace Robot_Platformer_2.Tests
     /// </summary>
     public class StorageTests
     {
-        internal static string SaveFile { get { return Path.Combine(StorageDevice.RootPath, "Robot_Platformer_2", "Player1.sav"); } }
+        internal static string SaveFile(string root) { return Path.Combine(root, "Robot_Platformer_2", "Player1.sav"); }
 
-        internal static void WriteSave(string text)
+        internal static void WriteSave(string root, string text)
         {
-            Directory.CreateDirectory(Path.GetDirectoryName(SaveFile));
-            File.WriteAllText(SaveFile, text + Environment.NewLine);
+            Directory.CreateDirectory(Path.GetDirectoryName(SaveFile(root)));
+            File.WriteAllText(SaveFile(root), text + Environment.NewLine);
         }
+
+        static string SaveFile() { return SaveFile(StorageDevice.RootPath); }
+
+        static void WriteSave(string text) { WriteSave(StorageDevice.RootPath, text); }
 
         static StorageDevice SelectDevice()
         {
@@ -40,7 +44,7 @@ namespace Robot_Platformer_2.Tests
             Assert.False(SampleGameSave.IsThereASaveGame(device, "Player1"));
 
             new SampleGameSave { Level = 17 }.SaveGame(device, "Player1");
-            Assert.Equal("17" + Environment.NewLine, File.ReadAllText(SaveFile));
+            Assert.Equal("17" + Environment.NewLine, File.ReadAllText(SaveFile()));
             Assert.True(SampleGameSave.IsThereASaveGame(device, "Player1"));
             Assert.False(SampleGameSave.IsThereASaveGame(device, "Player2"));
             Assert.Equal(17, SampleGameSave.LoadGame(device, "Player1").Level);
@@ -62,7 +66,7 @@ namespace Robot_Platformer_2.Tests
             foreach (var step in h.Choose(1)) yield return step;      // signs in
             yield return h.Tap(Buttons.A);                          // storage selector, then the save
             yield return h.Shown(MENUTYPES.NROFPLAYERS);
-            Assert.Equal("0", File.ReadAllText(SaveFile).Trim());
+            Assert.Equal("0", File.ReadAllText(SaveFile()).Trim());
             Assert.Equal(0, GV.pictureCollName);
 
             WriteSave("5");
@@ -73,15 +77,15 @@ namespace Robot_Platformer_2.Tests
             Assert.Equal("No", h.MenuText[0]);
             Assert.Equal(2, h.MenuText.Length);
             Assert.Equal(0, h.Active.currentSelected);
-            Assert.Equal("5", File.ReadAllText(SaveFile).Trim());
+            Assert.Equal("5", File.ReadAllText(SaveFile()).Trim());
             foreach (var step in h.Choose(0)) yield return step;      // No keeps the save
             Assert.Equal("Load game", h.MenuText[0]);
-            Assert.Equal("5", File.ReadAllText(SaveFile).Trim());
+            Assert.Equal("5", File.ReadAllText(SaveFile()).Trim());
             foreach (var step in h.Choose(1)) yield return step;
             yield return h.Wait(10);
             foreach (var step in h.Choose(1)) yield return step;      // Yes
             yield return h.Shown(MENUTYPES.NROFPLAYERS);
-            Assert.Equal("0", File.ReadAllText(SaveFile).Trim());
+            Assert.Equal("0", File.ReadAllText(SaveFile()).Trim());
         }
 
         [Fact]
