@@ -163,13 +163,17 @@ namespace Robot_Platformer_2.Tests
             get { return (MenuAbstract[])typeof(Game1).GetField("menus", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Game1); }
         }
 
+        /// <summary>
+        /// A field of the object, or a static field when o is a Type.
+        /// </summary>
         public static T Field<T>(object o, string name)
         {
-            for (var t = o.GetType(); t != null; t = t.BaseType)
+            var type = o as Type;
+            for (var t = type ?? o.GetType(); t != null; t = t.BaseType)
             {
                 var f = t.GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static);
                 if (f != null)
-                    return (T)f.GetValue(o);
+                    return (T)f.GetValue(type == null ? o : null);
             }
             throw new MissingFieldException(o.GetType().Name, name);
         }
@@ -200,13 +204,11 @@ namespace Robot_Platformer_2.Tests
         /// <summary>
         /// The texts queued for this frame's draw.
         /// </summary>
-        public List<string> Texts
+        public List<string> Texts { get { return TextsNow(); } }
+
+        public static List<string> TextsNow()
         {
-            get
-            {
-                var queued = (List<FontStruct>)typeof(Robot_Platformer.Menus.TextWriter).GetField("textToWrite", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-                return queued.ConvertAll(t => t.text);
-            }
+            return Field<List<FontStruct>>(typeof(Robot_Platformer.Menus.TextWriter), "textToWrite").ConvertAll(t => t.text);
         }
 
         // ---------------------------------------------------------------- steps
