@@ -120,7 +120,7 @@ namespace Robot_Platformer_2.Tests
                     game.Components.Add(h);
                     game.Run();
                     if (h.failure != null)
-                        throw h.failure;
+                        System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(h.failure).Throw();
                     Console.WriteLine(h.Finished ? "script finished" : "game ended before the script");
                     return 0;
                 }
