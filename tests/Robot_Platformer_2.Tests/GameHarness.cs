@@ -254,6 +254,18 @@ namespace Robot_Platformer_2.Tests
         }
 
         /// <summary>
+        /// From a fresh start through the main menu entry (New game or Load game), signing in on
+        /// the first press, to the players menu.
+        /// </summary>
+        public IEnumerable<Func<bool>> ToPlayersMenu(int entry)
+        {
+            foreach (var step in ToMainMenu()) yield return step;
+            foreach (var step in Choose(entry)) yield return step;
+            yield return Tap(Buttons.A);
+            yield return Shown(MENUTYPES.NROFPLAYERS);
+        }
+
+        /// <summary>
         /// Moves the selection of the active menu to the entry, then presses A.
         /// </summary>
         public IEnumerable<Func<bool>> Choose(int entry)

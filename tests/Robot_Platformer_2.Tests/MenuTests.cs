@@ -21,7 +21,7 @@ namespace Robot_Platformer_2.Tests
         static IEnumerable<Func<bool>> TrialMainMenu(GameHarness h)
         {
             foreach (var step in h.ToMainMenu()) yield return step;
-            Assert.Equal(PlayerIndex.One, h.Game1 != null ? GameHarness.Field<InputManager>(h.Game1, "im").mainPlayer : 0);
+            Assert.Equal(PlayerIndex.One, GameHarness.Field<InputManager>(h.Game1, "im").mainPlayer);
             Assert.Equal(new[] { "Full version", "New game", "Options", "Back", "Quit" }, h.MenuText);
             Assert.Equal(0, h.Active.currentSelected);
             yield return h.Tap(Buttons.DPadUp);

@@ -18,10 +18,7 @@ namespace Robot_Platformer_2.Tests
         /// </summary>
         internal static IEnumerable<Func<bool>> ToLevel(GameHarness h, int entry = 1)
         {
-            foreach (var step in h.ToMainMenu()) yield return step;
-            foreach (var step in h.Choose(entry)) yield return step;
-            yield return h.Tap(Buttons.A);
-            yield return h.Shown(MENUTYPES.NROFPLAYERS);
+            foreach (var step in h.ToPlayersMenu(entry)) yield return step;
             foreach (var step in h.Choose(0)) yield return step;
             yield return h.Shown(MENUTYPES.PLAYGAME);
         }
@@ -118,10 +115,7 @@ namespace Robot_Platformer_2.Tests
 
         static IEnumerable<Func<bool>> Coop(GameHarness h)
         {
-            foreach (var step in h.ToMainMenu()) yield return step;
-            foreach (var step in h.Choose(1)) yield return step;
-            yield return h.Tap(Buttons.A);
-            yield return h.Shown(MENUTYPES.NROFPLAYERS);
+            foreach (var step in h.ToPlayersMenu(1)) yield return step;
             Assert.Equal("Two players coop game - Second player: PRESS START!", h.MenuText[1]);
             yield return h.Tap(Buttons.Start, pad: 1);
             Assert.Equal("Main player have to choose playmode.\n- Main playerIndex: One\n- Second playerIndex: Two",

@@ -67,10 +67,7 @@ namespace Robot_Platformer_2.Tests
 
         static IEnumerable<Func<bool>> Coop(GameHarness h)
         {
-            foreach (var step in h.ToMainMenu()) yield return step;
-            foreach (var step in h.Choose(1)) yield return step;
-            yield return h.Tap(Buttons.A);
-            yield return h.Shown(MENUTYPES.NROFPLAYERS);
+            foreach (var step in h.ToPlayersMenu(1)) yield return step;
             yield return h.Tap(Buttons.Start, pad: 1);
             foreach (var step in h.Choose(1)) yield return step;
             yield return h.Wait(30);
