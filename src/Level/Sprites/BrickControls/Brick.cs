@@ -128,8 +128,8 @@ namespace Robot_Platformer.Level.Sprites.BrickControls
         }
 
         /// <summary>
-        /// Updraft (AIR_UP) bricks recharge air one frame per timeFrame until the last frame; other bricks refresh
-        /// the energy color of the given player.
+        /// Updraft bricks recharge air one frame per timeFrame until the last frame; other bricks
+        /// refresh the energy color of the given player.
         /// </summary>
         public void Update(ref PlayerControl player)
         {

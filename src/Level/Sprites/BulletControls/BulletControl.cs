@@ -79,8 +79,8 @@ namespace Robot_Platformer.Level.Sprites.BulletControls
                         int brickindex = brickControl.BrickColPoint(e_Bullets[b].Pos);
                         switch (brickindex)
                         {
-                            // No brick (-1) and the three non-wall tiles (updraft, lightning, fire) let the shot
-                            // fly on; any other brick index removes it.
+                            // No brick (-1) and the three non-wall tiles (updraft, lightning,
+                            // fire) let the shot fly on; any other brick index removes it.
                             case -1:
                             case (int)BrickControls.brickType.AIR_UP:
                             case (int)BrickControls.brickType.LIGHTNING:

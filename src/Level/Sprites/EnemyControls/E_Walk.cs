@@ -109,8 +109,8 @@ namespace Robot_Platformer.Level.Sprites.EnemyControls
 
                 for (int i = 0; i < bricks.Count; ++i)
                 {
-                    // A wall push (LEFT or RIGHT) always turns the walker; any other touched brick turns it
-                    // with chance walk_turnWal per frame.
+                    // A wall push (LEFT or RIGHT) always turns the walker; any other touched
+                    // brick turns it with chance walk_turnWal per frame.
                     if (bricks[i].Type == (int)brickType.LEFT || bricks[i].Type == (int)brickType.RIGHT || (GM.random.Next(1000) / 1000f < walk_turnWal))
                     {
                         endWalk= true;
