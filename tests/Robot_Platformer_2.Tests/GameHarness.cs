@@ -66,7 +66,7 @@ namespace Robot_Platformer_2.Tests
         public readonly List<VirtualPad> Pads = new List<VirtualPad>();
         IEnumerator<Func<bool>> script;
         int waited;
-        public int Frames;
+        int frames;
         public bool Finished;
         Exception failure;
 
@@ -134,13 +134,13 @@ namespace Robot_Platformer_2.Tests
 
         public override void Update(GameTime gameTime)
         {
-            Frames++;
+            frames++;
             try
             {
                 if (script.Current != null && !script.Current())
                 {
                     if (++waited > 60 * 60)
-                        throw new TimeoutException("script step timed out at frame " + Frames + " in slot " + ActiveSlot);
+                        throw new TimeoutException("script step timed out at frame " + frames + " in slot " + ActiveSlot);
                     return;
                 }
                 waited = 0;
