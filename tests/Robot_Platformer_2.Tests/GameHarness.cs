@@ -229,17 +229,35 @@ namespace Robot_Platformer_2.Tests
         }
 
         /// <summary>
-        /// Presses and releases a button, so edge-triggered menu presses see it once.
+        /// Sets a button and waits until the game reads it so: the pad state changes only once a
+        /// tick, and a busy machine runs several updates in one tick.
+        /// </summary>
+        public Func<bool> Press(Buttons b, bool down = true, int pad = 0)
+        {
+            return () =>
+            {
+                Pads[pad].Set(b, down);
+                return GamePad.GetState((PlayerIndex)pad).IsButtonDown(b) == down;
+            };
+        }
+
+        /// <summary>
+        /// Holds a button until the game has read it down and a frame more, so the menus' edge
+        /// tests (which run before the input manager reads the pads) see it once, then releases
+        /// it until the game reads it up.
         /// </summary>
         public Func<bool> Tap(Buttons b, int pad = 0)
         {
-            int f = 0;
+            Func<bool> press = Press(b, true, pad), release = Press(b, false, pad);
+            int seen = 0;
             return () =>
             {
-                f++;
-                if (f == 1) Pads[pad].Set(b, true);
-                if (f == 4) Pads[pad].Set(b, false);
-                return f >= 7;
+                if (seen < 2)
+                {
+                    if (press()) seen++;
+                    return false;
+                }
+                return release();
             };
         }
 

@@ -134,7 +134,7 @@ namespace Robot_Platformer_2.Tests
             yield return h.Tap(Buttons.A);
             var start = players[1].Pos;
             var camera = players[0].CameraPos;
-            h.Pads[1].Set(Buttons.DPadRight, true);
+            yield return h.Press(Buttons.DPadRight, pad: 1);
             yield return h.Wait(20);
             h.Pads[1].Set(Buttons.DPadRight, false);
             Assert.True(players[1].Pos.X > start.X);
