@@ -53,11 +53,17 @@ namespace Robot_Platformer.Helpers
         public static bool soundOn = true;
 
         /// <summary>
-        /// Only the references are dropped; nothing is disposed, and cues that are playing keep
-        /// their references.
+        /// The XACT objects are disposed before their references are dropped; the song came from
+        /// the ContentManager and is left to it.
         /// </summary>
         public static void UnLoad()
         {
+            if (audioEngine != null)
+            {
+                soundBank.Dispose();
+                waveBank.Dispose();
+                audioEngine.Dispose();
+            }
             audioEngine = null;
             waveBank = null;
             soundBank = null;

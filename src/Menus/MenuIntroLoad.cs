@@ -114,9 +114,8 @@ namespace Robot_Platformer.Menus
                 // sets up thread
                 if (initThread == true && backgroundThread == null)
                 {
-                    // The first tip stays about 8 seconds. TotalGameTime.Seconds is only the
-                    // seconds part (0..59), so the timing can jump at each minute.
-                    timeToChangeText = GV.gametime.TotalGameTime.Seconds + 8;
+                    // The first tip stays about 8 seconds.
+                    timeToChangeText = (int)GV.gametime.TotalGameTime.TotalSeconds + 8;
                     this.content = content;
                     this.graphics = graphics.GraphicsDevice;
                     // Sound and the GT base content load on the game thread before the worker
@@ -124,7 +123,8 @@ namespace Robot_Platformer.Menus
                     SoundControl.Load(content);
                     GT.Load(content);
 
-                    backgroundThread = new System.Threading.Thread(BackgroundWorkerThread);
+                    // A background thread, so closing the game while it loads ends the process.
+                    backgroundThread = new System.Threading.Thread(BackgroundWorkerThread) { IsBackground = true };
                     backgroundThreadExit = new ManualResetEvent(false);
                     backgroundThread.Start();
 
@@ -137,12 +137,12 @@ namespace Robot_Platformer.Menus
                 // facts
                 TextWriter.AddText(facts[currentText], new Vector2(50, 370), Color.Black);
                
-                if (timeToChangeText < GV.gametime.TotalGameTime.Seconds)
+                if (timeToChangeText < (int)GV.gametime.TotalGameTime.TotalSeconds)
                 {
-                    timeToChangeText = GV.gametime.TotalGameTime.Seconds + 6;
-                    // Next(Length - 2) + 1 picks indexes 1 to Length - 2, so the first tip and the
-                    // last tip are never picked here.
-                    currentText = GM.random.Next(facts.Length - 2) + 1;
+                    timeToChangeText = (int)GV.gametime.TotalGameTime.TotalSeconds + 6;
+                    // Next(Length - 1) + 1 picks indexes 1 to Length - 1, so the first tip is
+                    // never picked here.
+                    currentText = GM.random.Next(facts.Length - 1) + 1;
                 }
 
                 if (visible == true)

@@ -183,7 +183,7 @@ namespace Robot_Platformer.Menus
 
                                 // Trial mode gets its own menu: entry 0 offers the full version
                                 // and a new game needs Live sign-in, not storage.
-                                if (!Guide.IsVisible && Guide.IsTrialMode)
+                                if (Guide.IsTrialMode)
                                 {
                                     #region Menu chosen
                                     switch (currentSelected)
@@ -253,14 +253,16 @@ namespace Robot_Platformer.Menus
                                                 currentSelected = 1;
                                                 break;
                                             case 1:     // Yes
+                                                if (gamer == null)
+                                                    break;
                                                 DrawLoadsingText();
                                                 SampleGameSave sampleGameSave = new SampleGameSave();
 
                                                 sampleGameSave.Initialize();
 
-                                                // Relies on _dev and gamer still being set from the
-                                                // check that raised the prompt; writing level 0
-                                                // replaces the old progress.
+                                                // Relies on _dev still being set from the check that
+                                                // raised the prompt; writing level 0 replaces the old
+                                                // progress.
                                                 sampleGameSave.SaveGame(_dev, gamer.Gamertag);
 
                                                 AreYouSureToDeleteSave = false;

@@ -7,8 +7,10 @@ using Robot_Platformer.Helpers;
 using Robot_Platformer.Level;
 using Robot_Platformer.Level.ParserControls;
 using Robot_Platformer.Level.Sprites.BrickControls;
+using Robot_Platformer.Level.Sprites.BulletControls;
 using Robot_Platformer.Level.Sprites.EnemyControls;
 using Robot_Platformer.Level.Sprites.GameControls;
+using Robot_Platformer.Level.Sprites.ParticleControls;
 using Robot_Platformer.Level.Sprites.Players;
 using Robot_Platformer.Menus;
 using Xunit;
@@ -141,6 +143,17 @@ namespace Robot_Platformer_2.Tests
             Assert.Equal((int)brickType.FIRE, level.BrickControl.BrickColPoint(new Vector2(fire.Center.X, fire.Center.Y)));
             Assert.Equal(-1, level.BrickControl.BrickColPoint(At(5, 1)));
             Assert.Equal((int)brickType.LEFT_RIGHT_UP_DOWN, level.BrickControl.BrickColPoint(new Vector2(block.Center.X, block.Center.Y)));
+
+            // An enemy shot that hits the robot pushes it by its push strength alone, not by its speed.
+            var players = level.Player;
+            var enemies = level.EnemyControl;
+            var particles = GameHarness.Field<ParticleControl>(level, "particleControl");
+            var bricks = level.BrickControl;
+            var body = GM.RectAddVector(players[0].Col, players[0].Pos);
+            var shots = GameHarness.Field<BulletControl>(level, "bulletControl");
+            shots.Add_E_Bullet(new Bullet(new Vector2(body.Center.X, body.Center.Y), new Vector2(0.01f, 0), 0, Color.Red, 1, 5, 3));
+            shots.Update(ref enemies, ref particles, ref players, ref bricks);
+            Assert.Equal(new Vector2(3, 0), GameHarness.Field<Vector2>(players[0], "push"));
         }
 
         [Fact]

@@ -51,7 +51,7 @@ namespace Robot_Platformer.Level.ParserControls
            switch (brick.Type)
 	       {
                case 16:
-                   brick.StartColor = new Color(126f, 1f, 1f, 200f);
+                   brick.StartColor = new Color(126, 1, 1, 200);
                    brick.AnimationIndex = 0;
                    brick.AniLength = 11;
                    brick.AnimationIndexBack = 0;

@@ -318,7 +318,7 @@ namespace Robot_Platformer.Level.Sprites.BrickControls
                                                     if (collision.Intersects(bricks[x][y].Rect4))
                                                     {
                                                         pos.Y = bricks[x][y].Rect.Y + DOWN;                           //D'oh´!
-                                                        results.Add(new Brick() { Type = 3 }); break;
+                                                        results.Add(new Brick() { Type = 3, Rect = bricks[x][y].Rect }); break;
                                                     }
                                                     if (collision.Intersects(bricks[x][y].Rect2))
                                                     {
@@ -340,7 +340,7 @@ namespace Robot_Platformer.Level.Sprites.BrickControls
                             case 13:            if (collision.Intersects(bricks[x][y].Rect3))                       //Neråtlutning
                                                 {
                                                     pos.Y = bricks[x][y].Rect.Y + DOWN;                           //D'oh´!
-                                                    results.Add(new Brick() { Type = 3 }); break;
+                                                    results.Add(new Brick() { Type = 3, Rect = bricks[x][y].Rect }); break;
                                                 }
                                                 if (collision.Intersects(bricks[x][y].Rect2))
                                                 {
@@ -356,7 +356,7 @@ namespace Robot_Platformer.Level.Sprites.BrickControls
                             case 12:            if (collision.Intersects(bricks[x][y].Rect3))                       //Nerråtlutning
                                                 {
                                                     pos.Y = bricks[x][y].Rect.Y + DOWN;                           //D'oh´!
-                                                    results.Add(new Brick() { Type = 3 }); break;
+                                                    results.Add(new Brick() { Type = 3, Rect = bricks[x][y].Rect }); break;
                                                 }
                                                 if (collision.Intersects(bricks[x][y].Rect2))
                                                 {
@@ -388,7 +388,7 @@ namespace Robot_Platformer.Level.Sprites.BrickControls
                             case 10:            if (collision.Intersects(bricks[x][y].Rect2))                             //Uppåtlutning
                                                 {
                                                     pos.Y = bricks[x][y].Rect.Y + DOWN;                           //D'oh´!
-                                                    results.Add(new Brick() { Type = 3 }); break;
+                                                    results.Add(new Brick() { Type = 3, Rect = bricks[x][y].Rect }); break;
                                                 }
                                                 if (collision.Intersects(bricks[x][y].Rect1))
                                                 {
@@ -404,7 +404,7 @@ namespace Robot_Platformer.Level.Sprites.BrickControls
                             case 9:             if (collision.Intersects(bricks[x][y].Rect2))                             //Nerråtlutning
                                                 {
                                                     pos.Y = bricks[x][y].Rect.Y + DOWN;                           //D'oh´!
-                                                    results.Add(new Brick() { Type = 3 }); break;
+                                                    results.Add(new Brick() { Type = 3, Rect = bricks[x][y].Rect }); break;
                                                 }
                                                 if (collision.Intersects(bricks[x][y].Rect1))
                                                 {
@@ -415,7 +415,7 @@ namespace Robot_Platformer.Level.Sprites.BrickControls
                             case 7:             if (collision.Intersects(bricks[x][y].Rect2))                             //Uppåtlutning
                                                 {
                                                     pos.Y = bricks[x][y].Rect.Y + DOWN;                           //D'oh´!
-                                                    results.Add(new Brick() { Type = 3 }); break;
+                                                    results.Add(new Brick() { Type = 3, Rect = bricks[x][y].Rect }); break;
                                                 }
                                                 if (collision.Intersects(bricks[x][y].Rect1))
                                                 {
@@ -462,7 +462,7 @@ namespace Robot_Platformer.Level.Sprites.BrickControls
                             case 4:             if (collision.Intersects(bricks[x][y].Rect2))                              //Uppsidan  
                                                 {
                                                     pos.Y = bricks[x][y].Rect.Y + DOWN;                           //D'oh´!
-                                                    results.Add(new Brick() { Type = 3 }); break;
+                                                    results.Add(new Brick() { Type = 3, Rect = bricks[x][y].Rect }); break;
                                                 }
                                                 if (collision.Intersects(bricks[x][y].Rect1))
                                                 {
@@ -492,7 +492,7 @@ namespace Robot_Platformer.Level.Sprites.BrickControls
                             case 3:             if (collision.Intersects(bricks[x][y].Rect1))                              //Up
                                                 {
                                                     pos.Y = bricks[x][y].Rect.Y + DOWN;                           //D'oh￿!
-                                                    results.Add(new Brick() { Type = 3 }); break;
+                                                    results.Add(new Brick() { Type = 3, Rect = bricks[x][y].Rect }); break;
                                                 }
                                                 break;
                             // Type 16 only reacts while space is pressed. It returns a new tile
@@ -571,7 +571,7 @@ namespace Robot_Platformer.Level.Sprites.BrickControls
                         if (collision.Intersects(GM.RectAddVector(movingBricks[i].Rect4, movingBricks[i].Pos)))
                         {
                             pos.Y = _move.Y + DOWN;                           //D'oh´!
-                            results.Add(new Brick() { Type = 3 });
+                            results.Add(new Brick() { Type = 3, Rect = _move });
                             continue;
                         }
                     }

@@ -102,10 +102,9 @@ namespace Robot_Platformer.Level.Sprites.BulletControls
                     {
                         particleControl.AddParticle(ParticleControls.particleType.EXPLOSION_BULLET, e_Bullets[b].Pos);
                         GV.p_energy[i] -= e_Bullets[b].Damage;
-                        // Dir is normalized in place so the push uses only PushStrength as its
-                        // size, whatever the shot's speed.
-                        e_Bullets[b].Dir.Normalize();
-                        player[i].PushHead(e_Bullets[b].Dir * e_Bullets[b].PushStrength, false);
+                        // Dir is normalized so the push uses only PushStrength as its size,
+                        // whatever the shot's speed.
+                        player[i].PushHead(Vector2.Normalize(e_Bullets[b].Dir) * e_Bullets[b].PushStrength, false);
                         e_Bullets.RemoveAt(b);
                         b--;
                         SoundControl.AddSound(soundType.HIT);

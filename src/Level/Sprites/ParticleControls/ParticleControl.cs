@@ -91,8 +91,16 @@ namespace Robot_Platformer.Level.Sprites.ParticleControls
                     if (particle[i].EndLoop)
                     {
                         // Stepping i back after removal keeps the next particle from being
-                        // skipped.
+                        // skipped. The earlier players' lists drop the index and shift the later
+                        // ones down, so they keep pointing at the same particles.
                         particle.RemoveAt(i);
+                        for (int m = 0; m < k; m++)
+                        {
+                            particleInview[m].Remove(i);
+                            for (int n = 0; n < particleInview[m].Count; n++)
+                                if (particleInview[m][n] > i)
+                                    particleInview[m][n]--;
+                        }
                         i--;
                     }
                     else if (GM.RectColPoint(particle[i].Pos, inview[k]))
@@ -109,8 +117,6 @@ namespace Robot_Platformer.Level.Sprites.ParticleControls
             for (int i = 0; particleInview != null && i < particleInview[GV.currentPlayer].Count; i++)
             {
                 int j = particleInview[GV.currentPlayer][i];
-                // Particles removed during a later player's pass can leave stale indices, so these
-                // are bounds checked.
                 if (particle.Count > j)
                     switch (particle[j].PType)
                     {
