@@ -47,9 +47,8 @@ namespace Robot_Platformer.Menus
                         SoundControl.AddSound(soundType.SMALL_EXPLOSION);
                         active = false;
                         visible = false;
-                        // Hands control back to menus[5]; this index must match the slot of the
-                        // menu that opens this screen.
-                        menus[5].Active = true;
+                        // Hands control back to the option menu, which opens this screen.
+                        menus[(int)MENUTYPES.OPTION].Active = true;
                     }
                 }
                 else

@@ -75,8 +75,8 @@ namespace Robot_Platformer.Menus
                         SoundControl.AddSound(soundType.SMALL_EXPLOSION);
                         active = false;
                         visible = false;
-                        // Returns to menu slot 5.
-                        menus[5].Active = true;
+                        // Returns to the option menu.
+                        menus[(int)MENUTYPES.OPTION].Active = true;
                     }
                 }
                 else

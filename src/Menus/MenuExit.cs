@@ -55,9 +55,8 @@ namespace Robot_Platformer.Menus
                         SoundControl.AddSound(soundType.SMALL_EXPLOSION);
                         active = false;
                         visible = false;
-                        // Index 2 of the shared menus array must be the menu this one returns to;
-                        // the same index is used for Back and the "Back" entry.
-                        menus[2].Active = true;
+                        // Back and the "Back" entry both return to the main menu.
+                        menus[(int)MENUTYPES.MAIN].Active = true;
                     }
 
                     if (im.ChoosePressed())
@@ -73,7 +72,7 @@ namespace Robot_Platformer.Menus
                             case 1:
                                 active = false;
                                 visible = false;
-                                menus[2].Active = true;
+                                menus[(int)MENUTYPES.MAIN].Active = true;
                                 break;
                         }
                     }

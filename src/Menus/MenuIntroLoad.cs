@@ -157,7 +157,7 @@ namespace Robot_Platformer.Menus
                         }
                         active = false;
                         visible = false;
-                        menus[1].Active = true;
+                        menus[(int)MENUTYPES.START].Active = true;
                     }
                 }
                 else

@@ -87,7 +87,7 @@ namespace Robot_Platformer.Menus
 
                                             active = false;
                                             visible = false;
-                                            menus[3].Active = true;
+                                            menus[(int)MENUTYPES.NROFPLAYERS].Active = true;
                                             AreYouSureToDeleteSave = false;
                                         }
                                         else
@@ -118,7 +118,7 @@ namespace Robot_Platformer.Menus
                                             GV.pictureCollName = sampleGameSave.Level;
                                             active = false;
                                             visible = false;
-                                            menus[3].Active = true;
+                                            menus[(int)MENUTYPES.NROFPLAYERS].Active = true;
                                         }
                                         else
                                         {
@@ -167,7 +167,7 @@ namespace Robot_Platformer.Menus
                                 {
                                     active = false;
                                     visible = false;
-                                    menus[1].Active = true;
+                                    menus[(int)MENUTYPES.START].Active = true;
                                 }
                             }
 
@@ -211,7 +211,7 @@ namespace Robot_Platformer.Menus
                                                     GV.pictureCollName = 0;
                                                     active = false;
                                                     visible = false;
-                                                    menus[3].Active = true;
+                                                    menus[(int)MENUTYPES.NROFPLAYERS].Active = true;
                                                 }
                                                 else
                                                 {
@@ -223,17 +223,17 @@ namespace Robot_Platformer.Menus
                                         case 2:                                                     //Options
                                                 active = false;
                                                 visible = false;
-                                                menus[5].Active = true;
+                                                menus[(int)MENUTYPES.OPTION].Active = true;
                                                 break;
                                         case 3:                                                     //Back
                                                 active = false;
                                                 visible = false;
-                                                menus[1].Active = true;
+                                                menus[(int)MENUTYPES.START].Active = true;
                                                 break;
                                         case 4:                                                     //Quit
                                                 active = false;
                                                 visible = false;
-                                                menus[6].Active = true;
+                                                menus[(int)MENUTYPES.EXIT].Active = true;
                                                 break;
                                     }
                                     #endregion
@@ -270,7 +270,7 @@ namespace Robot_Platformer.Menus
                                                 active = false;
                                                 visible = false;
                                                 GV.pictureCollName = 0;
-                                                menus[3].Active = true;
+                                                menus[(int)MENUTYPES.NROFPLAYERS].Active = true;
                                                 break;
                                         }
                                     }
@@ -330,17 +330,17 @@ namespace Robot_Platformer.Menus
                                             case 2:                                                     //Options
                                                 active = false;
                                                 visible = false;
-                                                menus[5].Active = true;
+                                                menus[(int)MENUTYPES.OPTION].Active = true;
                                                 break;
                                             case 3:                                                     //Back
                                                 active = false;
                                                 visible = false;
-                                                menus[1].Active = true;
+                                                menus[(int)MENUTYPES.START].Active = true;
                                                 break;
                                             case 4:                                                     //Quit
                                                 active = false;
                                                 visible = false;
-                                                menus[6].Active = true;
+                                                menus[(int)MENUTYPES.EXIT].Active = true;
                                                 break;
                                         }
                                         #endregion

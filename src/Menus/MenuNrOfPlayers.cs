@@ -93,8 +93,8 @@ namespace Robot_Platformer.Menus
                                 // over from an earlier game.
                                 MenuPlayGame miOnePlayer = new MenuPlayGame();
                                 miOnePlayer.Load(graphics, ref im);
-                                menus[(int)(MENUTYPES.PLAYGAME)] = miOnePlayer;
-                                menus[(int)(MENUTYPES.PLAYGAME)].Active = true;
+                                menus[(int)MENUTYPES.PLAYGAME] = miOnePlayer;
+                                menus[(int)MENUTYPES.PLAYGAME].Active = true;
                                 break;
 
                             //Two player game
@@ -113,8 +113,8 @@ namespace Robot_Platformer.Menus
 
                                         MenuPlayGame miTwoPlayer = new MenuPlayGame();
                                         miTwoPlayer.Load(graphics, ref im);
-                                        menus[(int)(MENUTYPES.PLAYGAME)] = miTwoPlayer;
-                                        menus[(int)(MENUTYPES.PLAYGAME)].Active = true;
+                                        menus[(int)MENUTYPES.PLAYGAME] = miTwoPlayer;
+                                        menus[(int)MENUTYPES.PLAYGAME].Active = true;
                                     }
                                 }
                                 break;

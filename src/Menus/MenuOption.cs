@@ -57,9 +57,8 @@ namespace Robot_Platformer.Menus
                         SoundControl.AddSound(soundType.SMALL_EXPLOSION);
                         active = false;
                         visible = false;
-                        // Back and the "Back" entry both hand control to menus[2]; the menu array
-                        // order is fixed by index.
-                        menus[2].Active = true;
+                        // Back and the "Back" entry both hand control to the main menu.
+                        menus[(int)MENUTYPES.MAIN].Active = true;
                     }
                     if(im.LeftPressed())
                     {
@@ -103,17 +102,17 @@ namespace Robot_Platformer.Menus
                             case 2:
                                 active = false;
                                 visible = false;
-                                menus[8].Active = true;
+                                menus[(int)MENUTYPES.CONTROL].Active = true;
                                 break;
                             case 3:
                                 active = false;
                                 visible = false;
-                                menus[7].Active = true;
+                                menus[(int)MENUTYPES.CREDITS].Active = true;
                                 break;
                             case 4:
                                 active = false;
                                 visible = false;
-                                menus[2].Active = true;
+                                menus[(int)MENUTYPES.MAIN].Active = true;
                                 break;
                         }
                     }

@@ -506,7 +506,7 @@ namespace Robot_Platformer.Menus
             {
 
                 // Start leaves the level: queued text is cleared and the viewport restored before
-                // handing over to menu slot 9.
+                // handing over to the pause menu.
                 if (im.StartPressed(false))
                 {
                     SoundControl.AddSound(soundType.SMALL_EXPLOSION);
@@ -514,7 +514,7 @@ namespace Robot_Platformer.Menus
                     graphics.GraphicsDevice.Viewport = GV.defaultVP;
                     active = false;
                     visible = false;
-                    menus[9].Active = true;
+                    menus[(int)MENUTYPES.PAUSE_TOMAINMENU].Active = true;
                 }
                 else
                 {
@@ -543,15 +543,15 @@ namespace Robot_Platformer.Menus
                                 // Advance first, so the texture load and the saved progress both
                                 // refer to the next level, not the one just won.
                                 GV.pictureCollName++;
-                                // 43 is one past the last level (42): wrap to 0 and switch to menu
-                                // slot 7. The texture is not reloaded in this branch, so
+                                // 43 is one past the last level (42): wrap to 0 and switch to the
+                                // credits. The texture is not reloaded in this branch, so
                                 // GT.colorLevel still holds the old image when Load runs below.
                                 if (GV.pictureCollName == 43)
                                 {
                                     GV.pictureCollName = 0;
                                     active = false;
                                     visible = false;
-                                    menus[7].Active = true;
+                                    menus[(int)MENUTYPES.CREDITS].Active = true;
                                 }
                                 else
                                 {

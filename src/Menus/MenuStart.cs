@@ -12,7 +12,7 @@ using Robot_Platformer.Level.Sprites;
 namespace Robot_Platformer.Menus
 {
     /// <summary>
-    /// Title screen that waits for start and then opens menus[2].
+    /// Title screen that waits for start and then opens the main menu.
     /// </summary>
     class MenuStart : MenuAbstract
     {
@@ -39,8 +39,7 @@ namespace Robot_Platformer.Menus
                         SoundControl.AddSound(soundType.SMALL_EXPLOSION);
                         active = false;
                         visible = false;
-                        // Index 2 must stay the main menu that the option menu also returns to.
-                        menus[2].Active = true;
+                        menus[(int)MENUTYPES.MAIN].Active = true;
                     }
                 }
                 else

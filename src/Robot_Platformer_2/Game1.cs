@@ -71,23 +71,22 @@ namespace Robot_Platformer_2
 
             TextWriter.Load(Content, new Vector2(spriteBatch.GraphicsDevice.Viewport.Width, spriteBatch.GraphicsDevice.Viewport.Height));
 
-            // Each slot index must match the MENUTYPES value that menus use to reach each other,
-            // such as menus[(int)MENUTYPES.MAIN].
-            menus = new MenuAbstract[10];
-            menus[0] = new MenuIntroLoad();
-            menus[1] = new MenuStart();
-            menus[2] = new MenuMain();
-            menus[3] = new MenuNrOfPlayers();
-            menus[4] = new MenuPlayGame();
-            menus[5] = new MenuOption();
-            menus[6] = new MenuExit();
-            menus[7] = new MenuCredit();
-            menus[8] = new MenuControl();
-            menus[9] = new MenuPause();
+            // Menus reach each other through these slots, one for each MENUTYPES value.
+            menus = new MenuAbstract[(int)MENUTYPES.total];
+            menus[(int)MENUTYPES.INTRO] = new MenuIntroLoad();
+            menus[(int)MENUTYPES.START] = new MenuStart();
+            menus[(int)MENUTYPES.MAIN] = new MenuMain();
+            menus[(int)MENUTYPES.NROFPLAYERS] = new MenuNrOfPlayers();
+            menus[(int)MENUTYPES.PLAYGAME] = new MenuPlayGame();
+            menus[(int)MENUTYPES.OPTION] = new MenuOption();
+            menus[(int)MENUTYPES.EXIT] = new MenuExit();
+            menus[(int)MENUTYPES.CREDITS] = new MenuCredit();
+            menus[(int)MENUTYPES.CONTROL] = new MenuControl();
+            menus[(int)MENUTYPES.PAUSE_TOMAINMENU] = new MenuPause();
 
             // Only the intro menu starts active; every other menu waits until another menu sets
             // its Active flag.
-            menus[0].Active = true;
+            menus[(int)MENUTYPES.INTRO].Active = true;
 
             im = new InputManager();
         }
