@@ -87,12 +87,12 @@ namespace Robot_Platformer.Menus
 
             // prameters for level start
             float timeToFinish = 0;
-            // Defaults used by every level whose case does not override them: no time limit (0),
-            // start column 0, start row 9, nextLevel 1, life 2.
-            int xstart = 0;
-            int nextLevel = 1;
-            int life = 2;
-            int ystart = 9;
+            // Enemy codes for the four enemy colours, used by every level whose case does not
+            // override them. timeToFinish 0 means no time limit.
+            int typeOfE_Fly = (int)EnemyType.ROBOT_SMALL_WALK;
+            int typeOf_hidingAttack = (int)EnemyType.ROBOT_HIGH_WALK;
+            int typeOfE_Walk = (int)EnemyType.ROBOT_CHAOS_FLY;
+            int typeOfE_Walk_Shooter = (int)EnemyType.ROBOT_HIDE_ATTACK;
 
             // Reset before the switch, because only the kill-all levels set it back to true.
             // Without the reset, a previous level's value would leak into this one.
@@ -121,7 +121,7 @@ namespace Robot_Platformer.Menus
                     firstText = "When playing - the main";
                     secondText = "objective and goal";
                     thirdText = "is written in the button";
-                    xstart = 7;
+                    typeOfE_Fly = (int)EnemyType.MONSTER_ATTACK;
                     #endregion
                     break;
                 case 3:
@@ -136,7 +136,7 @@ namespace Robot_Platformer.Menus
                     firstText = "You do not have to...";
                     secondText = "Shot circuit the robots...";
                     thirdText = "Just go to the exit-spiral";
-                    xstart = 9;
+                    typeOfE_Fly = (int)EnemyType.ROBOT_HIDE_ATTACK;
                     #endregion
                     break;
                 case 5:
@@ -144,7 +144,7 @@ namespace Robot_Platformer.Menus
                     firstText = "You DO have to short";
                     secondText = "circuit the robots and ";
                     thirdText = "then go to the exit-spiral";
-                    ystart = 1;
+                    typeOfE_Walk_Shooter = (int)EnemyType.ROBOT_HIGH_WALK;
                     GV.killAllEnemy = true;
                     #endregion
                     break;
@@ -154,7 +154,7 @@ namespace Robot_Platformer.Menus
                     secondText = "Shoot by pressing the";
                     thirdText = "LT or RT";
                     GV.killAllEnemy = true;
-                    xstart = 1;
+                    typeOfE_Fly = (int)EnemyType.ROBOT_HIGH_WALK;
                     #endregion
                     break;
                 case 7:
@@ -164,7 +164,7 @@ namespace Robot_Platformer.Menus
                     // The hint says 30 sec, but timeToFinish below is 20. The value passed to the
                     // parser is the one that counts.
                     thirdText = "two times and on time: 30 sec...         ";
-                    xstart = 4;
+                    typeOfE_Fly = (int)EnemyType.ROBOT_HIGH_WALK_SHIELD;
                     GV.killAllEnemy = true;
                     timeToFinish = 20;
                     #endregion
@@ -174,8 +174,8 @@ namespace Robot_Platformer.Menus
                     firstText = "Wich way do you go?";
                     secondText = "Up or down?";
                     thirdText = "It's all up to you!";
-                    xstart = 3;
-                    ystart = 9;
+                    typeOfE_Fly = (int)EnemyType.ROBOT_CHAOS_FLY_SHOOT;
+                    typeOfE_Walk_Shooter = (int)EnemyType.ROBOT_HIDE_ATTACK;
                     #endregion
                     break;
                 case 9:
@@ -190,7 +190,7 @@ namespace Robot_Platformer.Menus
                     firstText = "Short circuit all automatically";
                     secondText = "guided machines...";
                     thirdText = "    -> then exit...";
-                    xstart = 1;
+                    typeOfE_Fly = (int)EnemyType.ROBOT_HIGH_WALK;
                     GV.killAllEnemy = true;
                     #endregion
                     break;
@@ -199,7 +199,7 @@ namespace Robot_Platformer.Menus
                     firstText = "Just get to the exit...";
                     secondText = "Come on...";
                     thirdText = "what are you waiting for?";
-                    xstart = 9;
+                    typeOfE_Fly = (int)EnemyType.ROBOT_HIDE_ATTACK;
                     #endregion
                     break;
                 case 12:
@@ -207,7 +207,7 @@ namespace Robot_Platformer.Menus
                     firstText = "Jump on the clouds...";
                     secondText = "...Up you go...";
                     thirdText = "     ...Feel the joy...";
-                    xstart = 3;
+                    typeOfE_Fly = (int)EnemyType.ROBOT_CHAOS_FLY_SHOOT;
                     #endregion
                     break;
                 case 13:
@@ -230,8 +230,8 @@ namespace Robot_Platformer.Menus
                     secondText = "run, sky jump, run, exit...";
                     // The hint says 40 sec, while timeToFinish is 35.
                     thirdText = "All in 40 sec...";
-                    xstart = 8;
-                    ystart = 1;
+                    typeOfE_Fly = (int)EnemyType.BOMB_FLY;
+                    typeOfE_Walk_Shooter = (int)EnemyType.ROBOT_HIGH_WALK;
                     timeToFinish = 35;
                     #endregion
                     break;
@@ -240,8 +240,8 @@ namespace Robot_Platformer.Menus
                     firstText = "Fortunately, ";
                     secondText = "there is music";
                     thirdText = "in the elevator...";
-                    xstart = 7;
-                    ystart = 9;
+                    typeOfE_Fly = (int)EnemyType.MONSTER_ATTACK;
+                    typeOfE_Walk_Shooter = (int)EnemyType.ROBOT_HIDE_ATTACK;
                     #endregion
                     break;
                 case 17:
@@ -249,10 +249,10 @@ namespace Robot_Platformer.Menus
                     firstText = "A classic robotplatformer...";
                     secondText = "You know what to do..!";
                     thirdText = "You know...";
-                    xstart = 10;
-                    ystart = 3;
-                    nextLevel = 9;
-                    life = 1;
+                    typeOfE_Fly = (int)EnemyType.AIR_ATTACK;
+                    typeOfE_Walk_Shooter = (int)EnemyType.ROBOT_CHAOS_FLY_SHOOT;
+                    typeOf_hidingAttack = (int)EnemyType.ROBOT_HIDE_ATTACK;
+                    typeOfE_Walk = (int)EnemyType.ROBOT_HIGH_WALK;
                     #endregion
                     break;
                 case 18:
@@ -268,7 +268,7 @@ namespace Robot_Platformer.Menus
                     firstText = "Jump, JUmp,JUMp, JUMP..!";
                     secondText = "";
                     thirdText = "";
-                    xstart = 9;
+                    typeOfE_Fly = (int)EnemyType.ROBOT_HIDE_ATTACK;
                     GV.killAllEnemy = true;
                     #endregion
                     break;
@@ -277,10 +277,10 @@ namespace Robot_Platformer.Menus
                     firstText = "Short circuit all robots";
                     secondText = "and go to the exit...";
                     thirdText = "...spiral...";
-                    xstart = 4;
-                    ystart = 11;
-                    nextLevel = 0;
-                    life = 1;
+                    typeOfE_Fly = (int)EnemyType.ROBOT_HIGH_WALK_SHIELD;
+                    typeOfE_Walk_Shooter = (int)EnemyType.WALL_ATTACK_DOWN;
+                    typeOf_hidingAttack = (int)EnemyType.ROBOT_SMALL_WALK;
+                    typeOfE_Walk = (int)EnemyType.ROBOT_HIGH_WALK;
                     GV.killAllEnemy = true;
                     #endregion
                     break;
@@ -296,7 +296,7 @@ namespace Robot_Platformer.Menus
                     firstText = "The robots will shoot...";
                     secondText = "And then shoot some more...";
                     thirdText = "You must run, run, run...";
-                    xstart = 3;
+                    typeOfE_Fly = (int)EnemyType.ROBOT_CHAOS_FLY_SHOOT;
                     #endregion
                     break;
                 case 23:
@@ -304,12 +304,11 @@ namespace Robot_Platformer.Menus
                     firstText = "fast. faster. fastest...";
                     secondText = "...and select...";
                     thirdText = "...the correct path...";
-                    // These values repeat the defaults, so this level behaves the same with or
-                    // without them.
-                    xstart = 0; ;
-                    ystart = 9;
-                    nextLevel = 1;
-                    life = 1;
+                    // All but typeOfE_Walk repeat the defaults.
+                    typeOfE_Fly = (int)EnemyType.ROBOT_SMALL_WALK;
+                    typeOfE_Walk_Shooter = (int)EnemyType.ROBOT_HIDE_ATTACK;
+                    typeOf_hidingAttack = (int)EnemyType.ROBOT_HIGH_WALK;
+                    typeOfE_Walk = (int)EnemyType.ROBOT_HIGH_WALK;
                     #endregion
                     break;
                 case 24:
@@ -317,7 +316,7 @@ namespace Robot_Platformer.Menus
                     firstText = "Robot Monster:";
                     secondText = "'Show yourselves, and I";
                     thirdText = "promise you a painless death'";
-                    xstart = 7;
+                    typeOfE_Fly = (int)EnemyType.MONSTER_ATTACK;
                     GV.killAllEnemy = true;
                     #endregion
                     break;
@@ -326,8 +325,8 @@ namespace Robot_Platformer.Menus
                     firstText = "if necessary...";
                     secondText = "...go back...";
                     thirdText = "...and have a heart";
-                    xstart = 4;
-                    ystart = 1;
+                    typeOfE_Fly = (int)EnemyType.ROBOT_HIGH_WALK_SHIELD;
+                    typeOfE_Walk_Shooter = (int)EnemyType.ROBOT_HIGH_WALK;
                     #endregion
                     break;
                 case 26:
@@ -335,7 +334,7 @@ namespace Robot_Platformer.Menus
                     firstText = "Fire is dangerous...";
                     secondText = "fire hurts...";
                     thirdText = "fire bad...";
-                    xstart = 9;
+                    typeOfE_Fly = (int)EnemyType.ROBOT_HIDE_ATTACK;
                     GV.killAllEnemy = true;
                     #endregion
                     break;
@@ -360,10 +359,10 @@ namespace Robot_Platformer.Menus
                     firstText = "this level has it all...";
                     secondText = "...chaos...";
                     thirdText = "find a way...";
-                    xstart = 7;
-                    ystart = 8;
-                    nextLevel = 9;
-                    life = 9;
+                    typeOfE_Fly = (int)EnemyType.MONSTER_ATTACK;
+                    typeOfE_Walk_Shooter = (int)EnemyType.BOMB_FLY;
+                    typeOf_hidingAttack = (int)EnemyType.ROBOT_HIDE_ATTACK;
+                    typeOfE_Walk = (int)EnemyType.ROBOT_HIDE_ATTACK;
                     #endregion
                     break;
                 case 30:
@@ -371,7 +370,7 @@ namespace Robot_Platformer.Menus
                     firstText = "Jump the robots...";
                     secondText = "Get them all...";
                     thirdText = "";
-                    xstart = 12;
+                    typeOfE_Fly = (int)EnemyType.WALL_BREAK;
                     GV.killAllEnemy = true;
                     #endregion
                     break;
@@ -380,7 +379,7 @@ namespace Robot_Platformer.Menus
                     firstText = "Get to the exit-spiral,";
                     secondText = "but beware robots...";
                     thirdText = "hiding in your path";
-                    xstart = 9;
+                    typeOfE_Fly = (int)EnemyType.ROBOT_HIDE_ATTACK;
                     #endregion
                     break;
                 case 32:
@@ -388,8 +387,8 @@ namespace Robot_Platformer.Menus
                     firstText = "Run and attack...";
                     secondText = "But not too mush";
                     thirdText = "";
-                    xstart = 1;
-                    ystart = 10;
+                    typeOfE_Fly = (int)EnemyType.ROBOT_HIGH_WALK;
+                    typeOfE_Walk_Shooter = (int)EnemyType.AIR_ATTACK;
                     #endregion
                     break;
                 case 33:
@@ -397,10 +396,10 @@ namespace Robot_Platformer.Menus
                     firstText = "the clock is ticking...";
                     secondText = "tik tak * 28 = loose";
                     thirdText = "";
-                    xstart = 12;
-                    ystart = 9;
-                    nextLevel = 5;
-                    life = 5;
+                    typeOfE_Fly = (int)EnemyType.WALL_BREAK;
+                    typeOfE_Walk_Shooter = (int)EnemyType.ROBOT_HIDE_ATTACK;
+                    typeOf_hidingAttack = (int)EnemyType.ROBOT_HIGH_WALK_LEGS;
+                    typeOfE_Walk = (int)EnemyType.ROBOT_HIGH_WALK_LEGS;
                     timeToFinish = 28;
                     GV.killAllEnemy = true;
                     #endregion
@@ -410,7 +409,7 @@ namespace Robot_Platformer.Menus
                     firstText = "come out ... ";
                     secondText = "...wherever you are...";
                     thirdText = "...exit spiral...";
-                    xstart = 10;
+                    typeOfE_Fly = (int)EnemyType.AIR_ATTACK;
                     #endregion
                     break;
                 case 35:
@@ -418,7 +417,7 @@ namespace Robot_Platformer.Menus
                     firstText = "it would be... ";
                     secondText = "   ...a picnic for you.";
                     thirdText = "           GO! GO! GO!";
-                    xstart = 9;
+                    typeOfE_Fly = (int)EnemyType.ROBOT_HIDE_ATTACK;
                     #endregion
                     break;
                 case 36:
@@ -433,7 +432,7 @@ namespace Robot_Platformer.Menus
                     firstText = "Remember to ";
                     secondText = "take a heart";
                     thirdText = "if necessary...";
-                    xstart = 4;
+                    typeOfE_Fly = (int)EnemyType.ROBOT_HIGH_WALK_SHIELD;
                     #endregion
                     break;
                 case 38:
@@ -441,7 +440,7 @@ namespace Robot_Platformer.Menus
                     firstText = "It is a wave of robots... ";
                     secondText = "floor and ceiling...";
                     thirdText = "";
-                    xstart = 9;
+                    typeOfE_Fly = (int)EnemyType.ROBOT_HIDE_ATTACK;
                     #endregion
                     break;
                 case 39:
@@ -449,8 +448,8 @@ namespace Robot_Platformer.Menus
                     firstText = "Weather report:";
                     secondText = "It's raining with robots...";
                     thirdText = "- Ohh NO not again..!";
-                    xstart = 5;
-                    ystart = 9;
+                    typeOfE_Fly = (int)EnemyType.ROBOT_HIGH_WALK_LEGS;
+                    typeOfE_Walk_Shooter = (int)EnemyType.ROBOT_HIDE_ATTACK;
                     #endregion
                     break;
                 case 40:
@@ -465,7 +464,7 @@ namespace Robot_Platformer.Menus
                     firstText = "Do not think too much";
                     secondText = "about all the hiding robots...";
                     thirdText = "";
-                    xstart = 9;
+                    typeOfE_Fly = (int)EnemyType.ROBOT_HIDE_ATTACK;
                     #endregion
                     break;
                 case 42:
@@ -473,16 +472,15 @@ namespace Robot_Platformer.Menus
                     firstText = "This is the last level";
                     secondText = "Good luck... :)";
                     thirdText = "";
-                    xstart = 9;
+                    typeOfE_Fly = (int)EnemyType.ROBOT_HIDE_ATTACK;
                     #endregion
                     break;
             }
 
 
-            // All per-level choices made above reach the level only through these arguments. The
-            // argument order is timeToFinish, xstart, nextLevel, life, ystart, with ystart last.
+            // All per-level choices made above reach the level only through these arguments.
             levelComponents = parserColor.parse(im, colorData, GT.colorLevel.Width, GT.colorLevel.Height,
-                                               timeToFinish, xstart, nextLevel, life, ystart);
+                                               timeToFinish, typeOfE_Fly, typeOf_hidingAttack, typeOfE_Walk, typeOfE_Walk_Shooter);
 
             #endregion
 

@@ -79,24 +79,24 @@ namespace Robot_Platformer.Level.ParserControls
         {
             switch (typeOfE_Fly)
             {
-                case 9:
+                case (int)EnemyType.ROBOT_HIDE_ATTACK:
                     enemyParser = new RobotHideAttack();
                     break;
-                 case 7:
+                 case (int)EnemyType.MONSTER_ATTACK:
                     enemyParser = new MonsterAttack();
                     break;
-                case 0:
+                case (int)EnemyType.ROBOT_SMALL_WALK:
                     enemyParser = new RobotSmallWalk_001();
                     add.Y = -40;
                     break;
-                case 1:
+                case (int)EnemyType.ROBOT_HIGH_WALK:
                     enemyParser = new RobotHighWalk_001();
                     add.Y = -85;
                     break;
                 
                 // Code 4 reuses the tall walker with a shield, its own type tag and a wider hit
                 // box.
-                case 4:
+                case (int)EnemyType.ROBOT_HIGH_WALK_SHIELD:
                     RobotHighWalk_001 rt = new RobotHighWalk_001();
                     rt.shield = true;
                     rt.indexEnemy = EnemyType.ROBOT_HIGH_WALK_SHIELD;
@@ -106,7 +106,7 @@ namespace Robot_Platformer.Level.ParserControls
                     break;
                 // Code 5 reuses the tall walker with its own hit box, energy, walk, shooting and
                 // push values, and lets it walk over edges.
-                case 5:
+                case (int)EnemyType.ROBOT_HIGH_WALK_LEGS:
                     RobotHighWalk_001 rt1 = new RobotHighWalk_001();
                     rt1.indexEnemy = EnemyType.ROBOT_HIGH_WALK_LEGS;
                     rt1.collisionRect = new Rectangle(-19, 15, 38, 95);
@@ -121,28 +121,28 @@ namespace Robot_Platformer.Level.ParserControls
                     enemyParser = rt1;
                     add.Y = -85;
                     break;
-                case 2:
+                case (int)EnemyType.ROBOT_CHAOS_FLY:
                     enemyParser = new RobotHighFly_001();
                     add.Y = -60;
                     break;
-                 case 3:
+                 case (int)EnemyType.ROBOT_CHAOS_FLY_SHOOT:
                        enemyParser  = new RobotHighShootFly();
                     add.Y = -60;
                     break;
-                case 12:
+                case (int)EnemyType.WALL_BREAK:
                     enemyParser  = new Wall_breakdown();
                     break;
-                case 11:
+                case (int)EnemyType.WALL_ATTACK_DOWN:
                     enemyParser  = new Wall_attack();
                     break;
 
-                case 6:
+                case (int)EnemyType.ROBOT_SPRING:
                     enemyParser  = new RobotSpring();
                     break;
-                case 8:
+                case (int)EnemyType.BOMB_FLY:
                     enemyParser  = new BombFly();
                     break;
-                case 10:
+                case (int)EnemyType.AIR_ATTACK:
                     enemyParser = new AirAttack();
                     break;
             }
