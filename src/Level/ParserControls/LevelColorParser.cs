@@ -41,8 +41,8 @@ namespace Robot_Platformer.Level.ParserControls
         }
 
         /// <summary>
-        /// Sets up animation and look for a tile once its final Type is known. Type 17 is left as
-        /// it is. Type 18 only resets its back animation. Type 16 also gets a start colour and an
+        /// Sets up animation and look for a tile once its final Type is known. LIGHTNING is left as
+        /// it is. FIRE only resets its back animation. AIR_UP also gets a start colour and an
         /// 11-frame animation. Every other type gets a random rotation of 0, 90, 180 or 270
         /// degrees.
         /// </summary>
@@ -50,16 +50,16 @@ namespace Robot_Platformer.Level.ParserControls
         {
            switch (brick.Type)
 	       {
-               case 16:
+               case (int)brickType.AIR_UP:
                    brick.StartColor = new Color(126, 1, 1, 200);
                    brick.AnimationIndex = 0;
                    brick.AniLength = 11;
                    brick.AnimationIndexBack = 0;
                    break;
-                 case 18:
+                 case (int)brickType.FIRE:
                    brick.AnimationIndexBack = 0;
                    break;
-                case 17:
+                case (int)brickType.LIGHTNING:
                    break;
                default:
                    brick.AnimationIndex = 0;
@@ -195,9 +195,9 @@ namespace Robot_Platformer.Level.ParserControls
                 for (int j = 0; j < levelComponents.BrickControl.Bricks[i].Length; j++)
                 {
                     levelComponents.BrickControl.Bricks[i][j] = new Brick();
-                    // Type 19 is the default for every tile. Later passes overwrite it for walls,
+                    // NONE is the default for every tile. Later passes overwrite it for walls,
                     // fences, updrafts and the border.
-                    levelComponents.BrickControl.Bricks[i][j].Type = 19;
+                    levelComponents.BrickControl.Bricks[i][j].Type = (int)brickType.NONE;
                     // The tile rect is centred on Pos. For example, with LevelSize 40, tile (2, 3)
                     // has Pos (80, 120) and Rect (60, 100, 40, 40).
                     levelComponents.BrickControl.Bricks[i][j].Rect = new Rectangle(i * GV.LevelSize - GV.LevelSize / 2, j * GV.LevelSize - GV.LevelSize / 2, GV.LevelSize, GV.LevelSize);
@@ -209,22 +209,22 @@ namespace Robot_Platformer.Level.ParserControls
             {
                 for (int j = 0; j < picHeight; j++)
                 {
-                    // Pixels with alpha of 10 or less become solid type 17. All other pixels are
+                    // Pixels with alpha of 10 or less become solid LIGHTNING. All other pixels are
                     // sorted by colour in the order below. The first match wins, so the wide
                     // moving-platform ranges further down only get colours that no earlier test
                     // took.
                     if (colisionColors[i + j * picWidth].A > 10)
                     {
-                        // Near-white pixels place nothing, so the tile stays type 19.
+                        // Near-white pixels place nothing, so the tile stays NONE.
                         if (colisionColors[i + j * picWidth].R > 245 && colisionColors[i + j * picWidth].G > 245 && colisionColors[i + j * picWidth].B > 245)
                         {
                             // passar htough
                         }
                         else if (colisionColors[i + j * picWidth].R <10 && colisionColors[i + j * picWidth].G <10 && colisionColors[i + j * picWidth].B < 10)
                         {
-                              // Near-black becomes type 20, a wall whose shape is chosen later by
-                              // ParseBrickTypes.
-                              levelComponents.BrickControl.Bricks[i + rigth][j + down].Type = 20;
+                              // Near-black becomes NOT_PARSED, a wall whose shape is chosen later
+                              // by ParseBrickTypes.
+                              levelComponents.BrickControl.Bricks[i + rigth][j + down].Type = (int)brickType.NOT_PARSED;
                         }
                         else if (colisionColors[i + j * picWidth].R < 10 && colisionColors[i + j * picWidth].G > 245 && colisionColors[i + j * picWidth].B < 10)
                         {
@@ -251,7 +251,7 @@ namespace Robot_Platformer.Level.ParserControls
                         else if (colisionColors[i + j * picWidth].R > 118 && colisionColors[i + j * picWidth].R < 138 && colisionColors[i + j * picWidth].G > 118 && colisionColors[i + j * picWidth].G < 138 && colisionColors[i + j * picWidth].B > 118 && colisionColors[i + j * picWidth].B < 138)
                         {
                              // Mid grey, about 119 to 137 in every channel, marks an updraft tile.
-                             levelComponents.BrickControl.Bricks[i + rigth][j + down].Type = 16;
+                             levelComponents.BrickControl.Bricks[i + rigth][j + down].Type = (int)brickType.AIR_UP;
                         }
                         else if (colisionColors[i + j * picWidth].R > 245 && colisionColors[i + j * picWidth].G < 10 && colisionColors[i + j * picWidth].B > 245)
                         {
@@ -294,7 +294,7 @@ namespace Robot_Platformer.Level.ParserControls
                         else if (colisionColors[i + j * picWidth].R > 245 && colisionColors[i + j * picWidth].G > 245 &&  colisionColors[i + j * picWidth].B < 10)
                         {
                             // FENCE
-                            levelComponents.BrickControl.Bricks[i + rigth][j + down].Type = 18;
+                            levelComponents.BrickControl.Bricks[i + rigth][j + down].Type = (int)brickType.FIRE;
                         }
                         else if (colisionColors[i + j * picWidth].R <10 && colisionColors[i + j * picWidth].G < 150 &&  colisionColors[i + j * picWidth].B <10)
                         {
@@ -381,8 +381,8 @@ namespace Robot_Platformer.Level.ParserControls
                     }
                     else
                     {
-                        // Transparent pixels become solid type 17, the same as the border.
-                        levelComponents.BrickControl.Bricks[i + rigth][j + down].Type = 17;
+                        // Transparent pixels become solid LIGHTNING, the same as the border.
+                        levelComponents.BrickControl.Bricks[i + rigth][j + down].Type = (int)brickType.LIGHTNING;
                     }
                 }
             }
@@ -391,11 +391,11 @@ namespace Robot_Platformer.Level.ParserControls
             // left
             for (int i = 0; i < rigth; i++)
             {
-                // Left margin columns become solid type 17 over their full height. The right
+                // Left margin columns become solid LIGHTNING over their full height. The right
                 // margin does the same.
                 for (int j = 0; j < levelComponents.BrickControl.Bricks[i].Length; j++)
                 {
-                    levelComponents.BrickControl.Bricks[i][j].Type = 17;
+                    levelComponents.BrickControl.Bricks[i][j].Type = (int)brickType.LIGHTNING;
                     levelComponents.BrickControl.Bricks[i][j].AnimationIndex = 0;
                 }
             }
@@ -405,7 +405,7 @@ namespace Robot_Platformer.Level.ParserControls
             {
                 for (int j = 0; j < levelComponents.BrickControl.Bricks[i].Length; j++)
                 {
-                    levelComponents.BrickControl.Bricks[i][j].Type = 17;
+                    levelComponents.BrickControl.Bricks[i][j].Type = (int)brickType.LIGHTNING;
                     levelComponents.BrickControl.Bricks[i][j].AnimationIndex = 0;
                 }
             }
@@ -416,7 +416,7 @@ namespace Robot_Platformer.Level.ParserControls
                 // margins already filled the corners. Length - rigth equals picWidth + rigth.
                 for (int j = 0; j < down; j++)
                 {
-                    levelComponents.BrickControl.Bricks[i][j].Type = 17;
+                    levelComponents.BrickControl.Bricks[i][j].Type = (int)brickType.LIGHTNING;
                     levelComponents.BrickControl.Bricks[i][j].AnimationIndex = 0;
                 }
             }
@@ -425,12 +425,12 @@ namespace Robot_Platformer.Level.ParserControls
             {
                 for (int j = down + picHeight; j < levelComponents.BrickControl.Bricks[i].Length; j++)
                 {
-                    levelComponents.BrickControl.Bricks[i][j].Type = 17;
+                    levelComponents.BrickControl.Bricks[i][j].Type = (int)brickType.LIGHTNING;
                     levelComponents.BrickControl.Bricks[i][j].AnimationIndex = 0;
                 }
             }
             // This must run after the border pass, because a wall's shape depends on whether its
-            // neighbours are type 17.
+            // neighbours are LIGHTNING.
             ParseBrickTypes(levelComponents.BrickControl);
 
             for (int i = 0; i < levelComponents.BrickControl.MovingBricks.Length; i++)
@@ -462,21 +462,22 @@ namespace Robot_Platformer.Level.ParserControls
         }
 
         /// <summary>
-        /// True for every non-wall type: 19, 17, 18 and 16. A neighbour of type 20, or one already
-        /// given a wall shape (0 to 15), counts as not open. Because of this, changing tiles in
-        /// place during the scan does not change the result for later neighbours.
+        /// True for every non-wall type: NONE, LIGHTNING, FIRE and AIR_UP. A neighbour of
+        /// NOT_PARSED, or one already given a wall shape (LEFT to FULL), counts as not open. Because
+        /// of this, changing tiles in place during the scan does not change the result for later
+        /// neighbours.
         /// </summary>
         private bool CheckType(int type)
         {
-            if (type == 19 || type == 17 || type == 18 || type == 16) return true;
+            if (type == (int)brickType.NONE || type == (int)brickType.LIGHTNING || type == (int)brickType.FIRE || type == (int)brickType.AIR_UP) return true;
 
             return false;
         }
 
         /// <summary>
-        /// Gives each type-20 wall a shape type from which of its four neighbours are open, and
+        /// Gives each NOT_PARSED wall a shape type from which of its four neighbours are open, and
         /// builds the collision strips only on those sides. The outer ring of the grid is skipped,
-        /// so [i ± 1] and [j ± 1] always stay in range. That ring is always border type 17.
+        /// so [i ± 1] and [j ± 1] always stay in range. That ring is always border LIGHTNING.
         /// </summary>
         private void ParseBrickTypes(BrickControl brickControl)
         {
@@ -485,18 +486,18 @@ namespace Robot_Platformer.Level.ParserControls
             {
                 for (int j = 1; j < brickControl.Bricks[i].Length - 1; j++)
                 {
-                    if (brickControl.Bricks[i][j].Type == 20)
+                    if (brickControl.Bricks[i][j].Type == (int)brickType.NOT_PARSED)
                     {
-                        // No open neighbour gives type 15, a wall inside a solid mass. It gets no
+                        // No open neighbour gives FULL, a wall inside a solid mass. It gets no
                         // collision strips.
                         if (!CheckType(brickControl.Bricks[i - 1][j].Type) && !CheckType(brickControl.Bricks[i + 1][j].Type) && !CheckType(brickControl.Bricks[i][j - 1].Type) && !CheckType(brickControl.Bricks[i][j + 1].Type))
                         {
-                            brickControl.Bricks[i][j].Type = 15;
+                            brickControl.Bricks[i][j].Type = (int)brickType.FULL;
                             GetBrik(ref brickControl.Bricks[i][j],ref brickControl);
                         }
                         else if (CheckType(brickControl.Bricks[i - 1][j].Type) && CheckType(brickControl.Bricks[i + 1][j].Type) && CheckType(brickControl.Bricks[i][j - 1].Type) && CheckType(brickControl.Bricks[i][j + 1].Type))
                         {
-                            brickControl.Bricks[i][j].Type = 14;
+                            brickControl.Bricks[i][j].Type = (int)brickType.LEFT_RIGHT_UP_DOWN;
                             GetBrik(ref brickControl.Bricks[i][j],ref brickControl);
                             brickControl.Bricks[i][j].Rect1 = new Rectangle(brickControl.Bricks[i][j].Rect.X, brickControl.Bricks[i][j].Rect.Y, brickControl.Bricks[i][j].Rect.Width, GV.LevelOffsetCol);
                             brickControl.Bricks[i][j].Rect2 = new Rectangle(brickControl.Bricks[i][j].Rect.X, brickControl.Bricks[i][j].Rect.Y + GV.LevelOffsetCol, GV.LevelOffsetCol, brickControl.Bricks[i][j].Rect.Height - GV.LevelOffsetCol);
@@ -505,7 +506,7 @@ namespace Robot_Platformer.Level.ParserControls
                         }
                         else if (CheckType(brickControl.Bricks[i - 1][j].Type) && CheckType(brickControl.Bricks[i + 1][j].Type) && CheckType(brickControl.Bricks[i][j + 1].Type))
                         {
-                            brickControl.Bricks[i][j].Type = 10;
+                            brickControl.Bricks[i][j].Type = (int)brickType.LEFT_RIGHT_DOWN;
                             GetBrik(ref brickControl.Bricks[i][j],ref brickControl);
                             brickControl.Bricks[i][j].Rect1 = new Rectangle(brickControl.Bricks[i][j].Rect.X, brickControl.Bricks[i][j].Rect.Y, GV.LevelOffsetCol, brickControl.Bricks[i][j].Rect.Height);
                             brickControl.Bricks[i][j].Rect2 = new Rectangle(brickControl.Bricks[i][j].Rect.X + GV.LevelOffsetCol, brickControl.Bricks[i][j].Rect.Y + GV.LevelSize - GV.LevelOffsetCol, brickControl.Bricks[i][j].Rect.Width - GV.LevelOffsetCol - GV.LevelOffsetCol, GV.LevelOffsetCol);
@@ -517,7 +518,7 @@ namespace Robot_Platformer.Level.ParserControls
                         }
                         else if (CheckType(brickControl.Bricks[i - 1][j].Type) && CheckType(brickControl.Bricks[i + 1][j].Type) && CheckType(brickControl.Bricks[i][j - 1].Type))
                         {
-                            brickControl.Bricks[i][j].Type = 11;
+                            brickControl.Bricks[i][j].Type = (int)brickType.LEFT_RIGHT_UP;
                             GetBrik(ref brickControl.Bricks[i][j],ref brickControl);
                             brickControl.Bricks[i][j].Rect1 = new Rectangle(brickControl.Bricks[i][j].Rect.X, brickControl.Bricks[i][j].Rect.Y + GV.LevelOffsetCol, GV.LevelOffsetCol, brickControl.Bricks[i][j].Rect.Height - GV.LevelOffsetCol);
                             brickControl.Bricks[i][j].Rect2 = new Rectangle(brickControl.Bricks[i][j].Rect.X, brickControl.Bricks[i][j].Rect.Y, brickControl.Bricks[i][j].Rect.Width, GV.LevelOffsetCol);
@@ -525,7 +526,7 @@ namespace Robot_Platformer.Level.ParserControls
                         }
                         else if (CheckType(brickControl.Bricks[i][j - 1].Type) && CheckType(brickControl.Bricks[i][j + 1].Type) && CheckType(brickControl.Bricks[i - 1][j].Type))
                         {
-                            brickControl.Bricks[i][j].Type = 12;
+                            brickControl.Bricks[i][j].Type = (int)brickType.UP_DOWN_LEFT;
                             GetBrik(ref brickControl.Bricks[i][j],ref brickControl);
                             brickControl.Bricks[i][j].Rect1 = new Rectangle(brickControl.Bricks[i][j].Rect.X, brickControl.Bricks[i][j].Rect.Y, brickControl.Bricks[i][j].Rect.Width, GV.LevelOffsetCol);
                             brickControl.Bricks[i][j].Rect2 = new Rectangle(brickControl.Bricks[i][j].Rect.X, brickControl.Bricks[i][j].Rect.Y + GV.LevelOffsetCol, GV.LevelOffsetCol, brickControl.Bricks[i][j].Rect.Height - GV.LevelOffsetCol);
@@ -533,7 +534,7 @@ namespace Robot_Platformer.Level.ParserControls
                         }
                         else if (CheckType(brickControl.Bricks[i][j - 1].Type) && CheckType(brickControl.Bricks[i][j + 1].Type) && CheckType(brickControl.Bricks[i][j + 1].Type) && CheckType(brickControl.Bricks[i + 1][j].Type))
                         {
-                            brickControl.Bricks[i][j].Type = 13;
+                            brickControl.Bricks[i][j].Type = (int)brickType.UP_DOWN_RIGHT;
                             GetBrik(ref brickControl.Bricks[i][j],ref brickControl);
                             brickControl.Bricks[i][j].Rect1 = new Rectangle(brickControl.Bricks[i][j].Rect.X, brickControl.Bricks[i][j].Rect.Y, brickControl.Bricks[i][j].Rect.Width, GV.LevelOffsetCol);
                             brickControl.Bricks[i][j].Rect2 = new Rectangle(brickControl.Bricks[i][j].Rect.X + brickControl.Bricks[i][j].Rect.Width - GV.LevelOffsetCol, brickControl.Bricks[i][j].Rect.Y + GV.LevelOffsetCol, GV.LevelOffsetCol, brickControl.Bricks[i][j].Rect.Height - GV.LevelOffsetCol);
@@ -541,67 +542,67 @@ namespace Robot_Platformer.Level.ParserControls
                         }
                         else if (CheckType(brickControl.Bricks[i][j - 1].Type) && CheckType(brickControl.Bricks[i][j + 1].Type))
                         {
-                            brickControl.Bricks[i][j].Type = 4;
+                            brickControl.Bricks[i][j].Type = (int)brickType.UP_DOWN;
                             GetBrik(ref brickControl.Bricks[i][j],ref brickControl);
                             brickControl.Bricks[i][j].Rect1 = new Rectangle(brickControl.Bricks[i][j].Rect.X, brickControl.Bricks[i][j].Rect.Y, brickControl.Bricks[i][j].Rect.Width, GV.LevelOffsetCol);
                             brickControl.Bricks[i][j].Rect2 = new Rectangle(brickControl.Bricks[i][j].Rect.X, brickControl.Bricks[i][j].Rect.Y + brickControl.Bricks[i][j].Rect.Height - GV.LevelOffsetCol, brickControl.Bricks[i][j].Rect.Width, GV.LevelOffsetCol);
                         }
                         else if (CheckType(brickControl.Bricks[i - 1][j].Type) && CheckType(brickControl.Bricks[i + 1][j].Type))
                         {
-                            brickControl.Bricks[i][j].Type = 5;
+                            brickControl.Bricks[i][j].Type = (int)brickType.LEFT_RIGHT;
                             GetBrik(ref brickControl.Bricks[i][j],ref brickControl);
                             brickControl.Bricks[i][j].Rect1 = new Rectangle(brickControl.Bricks[i][j].Rect.X, brickControl.Bricks[i][j].Rect.Y, GV.LevelOffsetCol, brickControl.Bricks[i][j].Rect.Height);
                             brickControl.Bricks[i][j].Rect2 = new Rectangle(brickControl.Bricks[i][j].Rect.X + GV.LevelSize - GV.LevelOffsetCol, brickControl.Bricks[i][j].Rect.Y, GV.LevelOffsetCol, brickControl.Bricks[i][j].Rect.Height);
                         }
                         else if (CheckType(brickControl.Bricks[i - 1][j].Type) && CheckType(brickControl.Bricks[i][j - 1].Type))
                         {
-                            brickControl.Bricks[i][j].Type = 6;
+                            brickControl.Bricks[i][j].Type = (int)brickType.LEFT_UP;
                             GetBrik(ref brickControl.Bricks[i][j],ref brickControl);
                             brickControl.Bricks[i][j].Rect1 = new Rectangle(brickControl.Bricks[i][j].Rect.X, brickControl.Bricks[i][j].Rect.Y, brickControl.Bricks[i][j].Rect.Width, GV.LevelOffsetCol);
                             brickControl.Bricks[i][j].Rect2 = new Rectangle(brickControl.Bricks[i][j].Rect.X, brickControl.Bricks[i][j].Rect.Y + GV.LevelOffsetCol, GV.LevelOffsetCol, brickControl.Bricks[i][j].Rect.Height - GV.LevelOffsetCol);
                         }
                         else if (CheckType(brickControl.Bricks[i + 1][j].Type) && CheckType(brickControl.Bricks[i][j - 1].Type))
                         {
-                            brickControl.Bricks[i][j].Type = 8;
+                            brickControl.Bricks[i][j].Type = (int)brickType.RIGHT_UP;
                             GetBrik(ref brickControl.Bricks[i][j],ref brickControl);
                             brickControl.Bricks[i][j].Rect1 = new Rectangle(brickControl.Bricks[i][j].Rect.X, brickControl.Bricks[i][j].Rect.Y, brickControl.Bricks[i][j].Rect.Width, GV.LevelOffsetCol);
                             brickControl.Bricks[i][j].Rect2 = new Rectangle(brickControl.Bricks[i][j].Rect.X + GV.LevelSize - GV.LevelOffsetCol, brickControl.Bricks[i][j].Rect.Y + GV.LevelOffsetCol, GV.LevelOffsetCol, brickControl.Bricks[i][j].Rect.Height - GV.LevelOffsetCol);
                         }
                         else if (CheckType(brickControl.Bricks[i - 1][j].Type) && CheckType(brickControl.Bricks[i][j + 1].Type))
                         {
-                            brickControl.Bricks[i][j].Type = 7;
+                            brickControl.Bricks[i][j].Type = (int)brickType.LEFT_DOWN;
                             GetBrik(ref brickControl.Bricks[i][j],ref brickControl);
                             brickControl.Bricks[i][j].Rect1 = new Rectangle(brickControl.Bricks[i][j].Rect.X, brickControl.Bricks[i][j].Rect.Y, GV.LevelOffsetCol, brickControl.Bricks[i][j].Rect.Height);
                             brickControl.Bricks[i][j].Rect2 = new Rectangle(brickControl.Bricks[i][j].Rect.X + GV.LevelOffsetCol, brickControl.Bricks[i][j].Rect.Y + GV.LevelSize - GV.LevelOffsetCol, brickControl.Bricks[i][j].Rect.Width - GV.LevelOffsetCol, GV.LevelOffsetCol);
                         }
                         else if (CheckType(brickControl.Bricks[i + 1][j].Type) && CheckType(brickControl.Bricks[i][j + 1].Type))
                         {
-                            brickControl.Bricks[i][j].Type = 9;
+                            brickControl.Bricks[i][j].Type = (int)brickType.RIGHT_DOWN;
                             GetBrik(ref brickControl.Bricks[i][j],ref brickControl);
                             brickControl.Bricks[i][j].Rect1 = new Rectangle(brickControl.Bricks[i][j].Rect.X + GV.LevelSize - GV.LevelOffsetCol, brickControl.Bricks[i][j].Rect.Y, GV.LevelOffsetCol, brickControl.Bricks[i][j].Rect.Height);
                             brickControl.Bricks[i][j].Rect2 = new Rectangle(brickControl.Bricks[i][j].Rect.X, brickControl.Bricks[i][j].Rect.Y + GV.LevelSize - GV.LevelOffsetCol, brickControl.Bricks[i][j].Rect.Width - GV.LevelOffsetCol, GV.LevelOffsetCol);
                         }
                         else if (CheckType(brickControl.Bricks[i][j - 1].Type))
                         {
-                            brickControl.Bricks[i][j].Type = 2;
+                            brickControl.Bricks[i][j].Type = (int)brickType.UP;
                             GetBrik(ref brickControl.Bricks[i][j],ref brickControl);
                             brickControl.Bricks[i][j].Rect1 = new Rectangle(brickControl.Bricks[i][j].Rect.X, brickControl.Bricks[i][j].Rect.Y, brickControl.Bricks[i][j].Rect.Width, GV.LevelOffsetCol);
                         }
                         else if (CheckType(brickControl.Bricks[i][j + 1].Type))
                         {
-                            brickControl.Bricks[i][j].Type = 3;
+                            brickControl.Bricks[i][j].Type = (int)brickType.DOWN;
                             GetBrik(ref brickControl.Bricks[i][j],ref brickControl);
                             brickControl.Bricks[i][j].Rect1 = new Rectangle(brickControl.Bricks[i][j].Rect.X, brickControl.Bricks[i][j].Rect.Y + brickControl.Bricks[i][j].Rect.Height - GV.LevelOffsetCol, brickControl.Bricks[i][j].Rect.Width, GV.LevelOffsetCol);
                         }
                         else if (CheckType(brickControl.Bricks[i - 1][j].Type))
                         {
-                            brickControl.Bricks[i][j].Type = 0;
+                            brickControl.Bricks[i][j].Type = (int)brickType.LEFT;
                             GetBrik(ref brickControl.Bricks[i][j],ref brickControl);
                             brickControl.Bricks[i][j].Rect1 = new Rectangle(brickControl.Bricks[i][j].Rect.X, brickControl.Bricks[i][j].Rect.Y, GV.LevelOffsetCol, brickControl.Bricks[i][j].Rect.Height);
                         }
                         else if (CheckType(brickControl.Bricks[i + 1][j].Type))
                         {
-                            brickControl.Bricks[i][j].Type = 1;
+                            brickControl.Bricks[i][j].Type = (int)brickType.RIGHT;
                             GetBrik(ref brickControl.Bricks[i][j],ref brickControl);
                             brickControl.Bricks[i][j].Rect1 = new Rectangle(brickControl.Bricks[i][j].Rect.X + brickControl.Bricks[i][j].Rect.Width - GV.LevelOffsetCol, brickControl.Bricks[i][j].Rect.Y, GV.LevelOffsetCol, brickControl.Bricks[i][j].Rect.Height);
                         }
@@ -610,17 +611,17 @@ namespace Robot_Platformer.Level.ParserControls
                     {
                         // Updraft tiles get a collision rect one strip thickness smaller at the
                         // top and at the bottom. Their grid cell is recorded in AirUpPlaces.
-                        if (brickControl.Bricks[i][j].Type == 16)// up
+                        if (brickControl.Bricks[i][j].Type == (int)brickType.AIR_UP)// up
                         {
                             GetBrik(ref brickControl.Bricks[i][j],ref brickControl);
                             brickControl.Bricks[i][j].Rect1 = new Rectangle(brickControl.Bricks[i][j].Rect.X, brickControl.Bricks[i][j].Rect.Y + GV.LevelOffsetCol, brickControl.Bricks[i][j].Rect.Width, brickControl.Bricks[i][j].Rect.Height - GV.LevelOffsetCol - GV.LevelOffsetCol);
                             brickControl.AirUpPlaces.Add(new Point(i,j));
                         }
-                        else if (brickControl.Bricks[i][j].Type == 18)
+                        else if (brickControl.Bricks[i][j].Type == (int)brickType.FIRE)
                         {
                             GetBrik(ref brickControl.Bricks[i][j],ref brickControl);
                         }
-                        else if (brickControl.Bricks[i][j].Type == 17)
+                        else if (brickControl.Bricks[i][j].Type == (int)brickType.LIGHTNING)
                         {
                             GetBrik(ref brickControl.Bricks[i][j],ref brickControl);
                         }

@@ -107,17 +107,17 @@ namespace Robot_Platformer.Level.Sprites.BrickControls
                         switch (bricks[x][y].Type)
                         {
                             //energy brick - Uppdateras inte
-                            case 16:
+                            case (int)brickType.AIR_UP:
                             // These types only get their draw position refreshed and are not
                             // updated.
-                            case 17:
+                            case (int)brickType.LIGHTNING:
                                 bricks[x][y].DrawPos[s] = bricks[x][y].Pos - player[s].CameraPos;
                                 break;
                             // A fire tile emits a fire particle about 15 percent of frames while
                             // on screen, at a random point 10 pixels inside its rectangle; the
                             // tile must be wider and taller than 20 pixels or Random.Next gets an
                             // empty range.
-                            case 18:
+                            case (int)brickType.FIRE:
                                 bricks[x][y].DrawPos[s] = bricks[x][y].Pos - player[s].CameraPos;
                                                       
                                 //fire particles
@@ -156,11 +156,11 @@ namespace Robot_Platformer.Level.Sprites.BrickControls
         /// </summary>
         public void RenderBack(SpriteBatch spriteBatch)
         {
-            // Type 17 tiles are drawn first, in their own pass, so every other back tile lands on
+            // LIGHTNING tiles are drawn first, in their own pass, so every other back tile lands on
             // top of them.
             for (int x = i_startX[GV.currentPlayer]; x < i_endX[GV.currentPlayer]; x++)
                 for (int y = i_startY[GV.currentPlayer]; y < i_endY[GV.currentPlayer]; y++)
-                    if (bricks[x][y].Type == 17)
+                    if (bricks[x][y].Type == (int)brickType.LIGHTNING)
                         spriteBatch.Draw(GT.AnimationTex[(int)aTex.lightning][0], bricks[x][y].DrawPos[GV.currentPlayer],
                             null, Color.White, 0, new Vector2(32), 1, 0, 0);
 
@@ -169,13 +169,13 @@ namespace Robot_Platformer.Level.Sprites.BrickControls
                 for (int y = i_startY[GV.currentPlayer]; y < i_endY[GV.currentPlayer]; y++)
                     if (x > 0 && y > 0 && bricks[x][y].AnimationIndexBack != -1)
                     {
-                        // Types 16 to 18 have no player-tinted back image, so they are skipped in
-                        // this pass.
+                        // AIR_UP, LIGHTNING and FIRE have no player-tinted back image, so they are
+                        // skipped in this pass.
                         switch (bricks[x][y].Type)
                         {
-                            case 16:
-                            case 17:
-                            case 18:        continue;
+                            case (int)brickType.AIR_UP:
+                            case (int)brickType.LIGHTNING:
+                            case (int)brickType.FIRE:        continue;
                         }
 
                         spriteBatch.Draw(GT.AnimationTex[(int)aTex.bricks][0], bricks[x][y].DrawPos[GV.currentPlayer],
@@ -197,12 +197,12 @@ namespace Robot_Platformer.Level.Sprites.BrickControls
                         switch (bricks[x][y].Type)
                         {
                             //energy brick - inte spelarspecifik
-                            case 17:
-                            case 18:                    continue;
-                            // Type 16 shows a different frame for the first player than for the
+                            case (int)brickType.LIGHTNING:
+                            case (int)brickType.FIRE:                    continue;
+                            // AIR_UP shows a different frame for the first player than for the
                             // others, and is tinted with StartColor rather than a per-player
                             // color.
-                            case 16:                    if(GV.currentPlayer == 0)
+                            case (int)brickType.AIR_UP:                    if(GV.currentPlayer == 0)
                                                             spriteBatch.Draw(GT.inAirTex[bricks[x][y].FrameIndex], bricks[x][y].DrawPos[GV.currentPlayer],
                                                                 null, bricks[x][y].StartColor, 0, new Vector2(64), 1, 0, 0);        // airbrick down    //inte spelarspecifik
                                                         else
@@ -227,7 +227,7 @@ namespace Robot_Platformer.Level.Sprites.BrickControls
 
         /// <summary>
         /// Returns the type of the first tile whose rectangle holds the point, or -1 if none does.
-        /// Type 19 tiles are ignored, and scanning order decides which tile wins where tiles
+        /// NONE tiles are ignored, and scanning order decides which tile wins where tiles
         /// overlap.
         /// </summary>
         public int BrickColPoint(Vector2 position)
@@ -247,14 +247,14 @@ namespace Robot_Platformer.Level.Sprites.BrickControls
 
             for (int x = startX; x < endX; x++)
                 for (int y = startY; y < endY; y++)
-                    if (bricks[x][y].Type != 19 && position.X > bricks[x][y].Rect.Left && position.Y > bricks[x][y].Rect.Top &&
+                    if (bricks[x][y].Type != (int)brickType.NONE && position.X > bricks[x][y].Rect.Left && position.Y > bricks[x][y].Rect.Top &&
                         position.X <= bricks[x][y].Rect.Right && position.Y <= bricks[x][y].Rect.Bottom)
                         return bricks[x][y].Type;
             return -1;
         }
 
         /// <summary>
-        /// True if the box touches any tile except types 18 and 19; fire tiles are passable here
+        /// True if the box touches any tile except FIRE and NONE; fire tiles are passable here
         /// even though BrickColRects reports them.
         /// </summary>
         public bool BrickColRect(Rectangle collision)
@@ -272,7 +272,7 @@ namespace Robot_Platformer.Level.Sprites.BrickControls
 
             for (int x = startX; x < endX; x++)
                 for (int y = startY; y < endY; y++)
-                    if (bricks[x][y].Type != 19 && bricks[x][y].Type != 18 &&
+                    if (bricks[x][y].Type != (int)brickType.NONE && bricks[x][y].Type != (int)brickType.FIRE &&
                         collision.Intersects(bricks[x][y].Rect))
                         return true;
             return false;
@@ -280,9 +280,9 @@ namespace Robot_Platformer.Level.Sprites.BrickControls
 
         /// <summary>
         /// Pushes pos out of the tiles and moving platforms the box touches and returns one marker
-        /// per contact. Marker types 0, 1, 2 and 3 stand for pushes by LEFT, RIGHT, UP and DOWN.
-        /// Types 16, 17 and 18 come back with the overlap area as Rect. pos may be written several
-        /// times, and the last contact decides the outcome.
+        /// per contact. Marker types LEFT, RIGHT, UP and DOWN stand for pushes by LEFT, RIGHT, UP
+        /// and DOWN. AIR_UP, LIGHTNING and FIRE come back with the overlap area as Rect. pos may be
+        /// written several times, and the last contact decides the outcome.
         /// </summary>
         public List<Brick> BrickColRects(Rectangle collision, ref Vector2 pos, float LEFT, float RIGHT, float UP, float DOWN, bool spacePressed) // För pistolen
         {
@@ -308,214 +308,214 @@ namespace Robot_Platformer.Level.Sprites.BrickControls
                     // wins, so reordering the ifs changes which way a body is pushed on corner
                     // contacts. The break inside an if only leaves the switch, so one tile adds at
                     // most one marker.
-                    if (bricks[x][y].Type != 19)
+                    if (bricks[x][y].Type != (int)brickType.NONE)
                         switch (bricks[x][y].Type)
                         {
-                            // Types 14 and 5 first require the whole rectangle to be hit before
-                            // their sub-rectangles are tested.
-                            case 14:            if (collision.Intersects(bricks[x][y].Rect))                        //Spetsen
+                            // LEFT_RIGHT_UP_DOWN and LEFT_RIGHT first require the whole rectangle
+                            // to be hit before their sub-rectangles are tested.
+                            case (int)brickType.LEFT_RIGHT_UP_DOWN: if (collision.Intersects(bricks[x][y].Rect))                        //Spetsen
                                                 {
                                                     if (collision.Intersects(bricks[x][y].Rect4))
                                                     {
                                                         pos.Y = bricks[x][y].Rect.Y + DOWN;                           //D'oh´!
-                                                        results.Add(new Brick() { Type = 3, Rect = bricks[x][y].Rect }); break;
+                                                        results.Add(new Brick() { Type = (int)brickType.DOWN, Rect = bricks[x][y].Rect }); break;
                                                     }
                                                     if (collision.Intersects(bricks[x][y].Rect2))
                                                     {
                                                         pos.X = bricks[x][y].Rect.X + LEFT;                           //Left
-                                                        results.Add(new Brick() { Type = 0 }); break;
+                                                        results.Add(new Brick() { Type = (int)brickType.LEFT }); break;
                                                     }
                                                     if (collision.Intersects(bricks[x][y].Rect3))
                                                     {
                                                         pos.X = bricks[x][y].Rect.X + RIGHT;                           //Right
-                                                        results.Add(new Brick() { Type = 1 }); break;
+                                                        results.Add(new Brick() { Type = (int)brickType.RIGHT }); break;
                                                     }
                                                     if (collision.Intersects(bricks[x][y].Rect1))
                                                     {
                                                         pos.Y = bricks[x][y].Rect.Y + UP;                           //Up
-                                                        results.Add(new Brick() { Type = 2 }); break;
+                                                        results.Add(new Brick() { Type = (int)brickType.UP }); break;
                                                     }
                                                 }
                                                 break;
-                            case 13:            if (collision.Intersects(bricks[x][y].Rect3))                       //Neråtlutning
+                            case (int)brickType.UP_DOWN_RIGHT: if (collision.Intersects(bricks[x][y].Rect3))                       //Neråtlutning
                                                 {
                                                     pos.Y = bricks[x][y].Rect.Y + DOWN;                           //D'oh´!
-                                                    results.Add(new Brick() { Type = 3, Rect = bricks[x][y].Rect }); break;
+                                                    results.Add(new Brick() { Type = (int)brickType.DOWN, Rect = bricks[x][y].Rect }); break;
                                                 }
                                                 if (collision.Intersects(bricks[x][y].Rect2))
                                                 {
                                                     pos.X = bricks[x][y].Rect.X + RIGHT;                           //Right
-                                                    results.Add(new Brick() { Type = 1 }); break;
+                                                    results.Add(new Brick() { Type = (int)brickType.RIGHT }); break;
                                                 }
                                                 if (collision.Intersects(bricks[x][y].Rect1))
                                                 {
                                                     pos.Y = bricks[x][y].Rect.Y + UP;                           //Up
-                                                    results.Add(new Brick() { Type = 2 }); break;
+                                                    results.Add(new Brick() { Type = (int)brickType.UP }); break;
                                                 }
                                                 break;
-                            case 12:            if (collision.Intersects(bricks[x][y].Rect3))                       //Nerråtlutning
+                            case (int)brickType.UP_DOWN_LEFT: if (collision.Intersects(bricks[x][y].Rect3))                       //Nerråtlutning
                                                 {
                                                     pos.Y = bricks[x][y].Rect.Y + DOWN;                           //D'oh´!
-                                                    results.Add(new Brick() { Type = 3, Rect = bricks[x][y].Rect }); break;
+                                                    results.Add(new Brick() { Type = (int)brickType.DOWN, Rect = bricks[x][y].Rect }); break;
                                                 }
                                                 if (collision.Intersects(bricks[x][y].Rect2))
                                                 {
                                                     pos.X = bricks[x][y].Rect.X + LEFT;                           //Left
-                                                    results.Add(new Brick() { Type = 0 }); break;
+                                                    results.Add(new Brick() { Type = (int)brickType.LEFT }); break;
                                                 }
                                                 if (collision.Intersects(bricks[x][y].Rect1))
                                                 {
                                                     pos.Y = bricks[x][y].Rect.Y + UP;                           //Up
-                                                    results.Add(new Brick() { Type = 2 }); break;
+                                                    results.Add(new Brick() { Type = (int)brickType.UP }); break;
                                                 }
                                                 break;
-                            case 11:             if (collision.Intersects(bricks[x][y].Rect1))                             //Uppåtlutning
+                            case (int)brickType.LEFT_RIGHT_UP: if (collision.Intersects(bricks[x][y].Rect1))                             //Uppåtlutning
                                                 {
                                                     pos.X = bricks[x][y].Rect.X + LEFT;                           //Left
-                                                    results.Add(new Brick() { Type = 0 }); break;
+                                                    results.Add(new Brick() { Type = (int)brickType.LEFT }); break;
                                                 }
                                                 if (collision.Intersects(bricks[x][y].Rect3))
                                                 {
                                                     pos.X = bricks[x][y].Rect.X + RIGHT;                           //Right
-                                                    results.Add(new Brick() { Type = 1 }); break;
+                                                    results.Add(new Brick() { Type = (int)brickType.RIGHT }); break;
                                                 }
                                                 if (collision.Intersects(bricks[x][y].Rect2))
                                                 {
                                                     pos.Y = bricks[x][y].Rect.Y + UP;                           //Up
-                                                    results.Add(new Brick() { Type = 2 }); break;
+                                                    results.Add(new Brick() { Type = (int)brickType.UP }); break;
                                                 }
                                                 break;
-                            case 10:            if (collision.Intersects(bricks[x][y].Rect2))                             //Uppåtlutning
+                            case (int)brickType.LEFT_RIGHT_DOWN: if (collision.Intersects(bricks[x][y].Rect2))                             //Uppåtlutning
                                                 {
                                                     pos.Y = bricks[x][y].Rect.Y + DOWN;                           //D'oh´!
-                                                    results.Add(new Brick() { Type = 3, Rect = bricks[x][y].Rect }); break;
+                                                    results.Add(new Brick() { Type = (int)brickType.DOWN, Rect = bricks[x][y].Rect }); break;
                                                 }
                                                 if (collision.Intersects(bricks[x][y].Rect1))
                                                 {
                                                     pos.X = bricks[x][y].Rect.X + LEFT;                           //Left
-                                                    results.Add(new Brick() { Type = 0 }); break;
+                                                    results.Add(new Brick() { Type = (int)brickType.LEFT }); break;
                                                 }
                                                 if (collision.Intersects(bricks[x][y].Rect3))
                                                 {
                                                     pos.X = bricks[x][y].Rect.X + RIGHT;                           //Right
-                                                    results.Add(new Brick() { Type = 1 }); break;
+                                                    results.Add(new Brick() { Type = (int)brickType.RIGHT }); break;
                                                 }
                                                 break;
-                            case 9:             if (collision.Intersects(bricks[x][y].Rect2))                             //Nerråtlutning
+                            case (int)brickType.RIGHT_DOWN: if (collision.Intersects(bricks[x][y].Rect2))                             //Nerråtlutning
                                                 {
                                                     pos.Y = bricks[x][y].Rect.Y + DOWN;                           //D'oh´!
-                                                    results.Add(new Brick() { Type = 3, Rect = bricks[x][y].Rect }); break;
+                                                    results.Add(new Brick() { Type = (int)brickType.DOWN, Rect = bricks[x][y].Rect }); break;
                                                 }
                                                 if (collision.Intersects(bricks[x][y].Rect1))
                                                 {
                                                     pos.X = bricks[x][y].Rect.X + RIGHT;                           //Right
-                                                    results.Add(new Brick() { Type = 1 }); break;
+                                                    results.Add(new Brick() { Type = (int)brickType.RIGHT }); break;
                                                 }
                                                 break;
-                            case 7:             if (collision.Intersects(bricks[x][y].Rect2))                             //Uppåtlutning
+                            case (int)brickType.LEFT_DOWN: if (collision.Intersects(bricks[x][y].Rect2))                             //Uppåtlutning
                                                 {
                                                     pos.Y = bricks[x][y].Rect.Y + DOWN;                           //D'oh´!
-                                                    results.Add(new Brick() { Type = 3, Rect = bricks[x][y].Rect }); break;
+                                                    results.Add(new Brick() { Type = (int)brickType.DOWN, Rect = bricks[x][y].Rect }); break;
                                                 }
                                                 if (collision.Intersects(bricks[x][y].Rect1))
                                                 {
                                                     pos.X = bricks[x][y].Rect.X + LEFT;                           //Left
-                                                    results.Add(new Brick() { Type = 0 }); break;
+                                                    results.Add(new Brick() { Type = (int)brickType.LEFT }); break;
                                                 }
                                                 break;
-                            case 8:             if (collision.Intersects(bricks[x][y].Rect2))                             //Nerråt
+                            case (int)brickType.RIGHT_UP: if (collision.Intersects(bricks[x][y].Rect2))                             //Nerråt
                                                 {
                                                     pos.X = bricks[x][y].Rect.X + RIGHT;                           //Right
-                                                    results.Add(new Brick() { Type = 1 }); break;
+                                                    results.Add(new Brick() { Type = (int)brickType.RIGHT }); break;
                                                 }
                                                 if (collision.Intersects(bricks[x][y].Rect1))
                                                 {
                                                     pos.Y = bricks[x][y].Rect.Y + UP;                           //Up
-                                                    results.Add(new Brick() { Type = 2 }); break;
+                                                    results.Add(new Brick() { Type = (int)brickType.UP }); break;
                                                 }
                                                 break;
-                            case 6:             if (collision.Intersects(bricks[x][y].Rect2))                             //Nerråt
+                            case (int)brickType.LEFT_UP: if (collision.Intersects(bricks[x][y].Rect2))                             //Nerråt
                                                 {
                                                     pos.X = bricks[x][y].Rect.X + LEFT;                           //Left
-                                                    results.Add(new Brick() { Type = 0 }); break;
+                                                    results.Add(new Brick() { Type = (int)brickType.LEFT }); break;
                                                 }
                                                 if (collision.Intersects(bricks[x][y].Rect1))
                                                 {
                                                     pos.Y = bricks[x][y].Rect.Y + UP;                           //Up
-                                                    results.Add(new Brick() { Type = 2 }); break;
+                                                    results.Add(new Brick() { Type = (int)brickType.UP }); break;
                                                 }
                                                 break;
-                            case 5:             if (collision.Intersects(bricks[x][y].Rect))                              //Nedsidan
+                            case (int)brickType.LEFT_RIGHT: if (collision.Intersects(bricks[x][y].Rect))                              //Nedsidan
                                                 {
                                                     if (collision.Intersects(bricks[x][y].Rect2))
                                                     {
                                                         pos.X = bricks[x][y].Rect.X + RIGHT;                           //Right
-                                                        results.Add(new Brick() { Type = 1 }); break;
+                                                        results.Add(new Brick() { Type = (int)brickType.RIGHT }); break;
                                                     }
                                                     if (collision.Intersects(bricks[x][y].Rect1))
                                                     {
                                                         pos.X = bricks[x][y].Rect.X + LEFT;                           //Left
-                                                        results.Add(new Brick() { Type = 0 }); break;
+                                                        results.Add(new Brick() { Type = (int)brickType.LEFT }); break;
                                                     }
                                                 }
                                                 break;
-                            case 4:             if (collision.Intersects(bricks[x][y].Rect2))                              //Uppsidan  
+                            case (int)brickType.UP_DOWN: if (collision.Intersects(bricks[x][y].Rect2))                              //Uppsidan  
                                                 {
                                                     pos.Y = bricks[x][y].Rect.Y + DOWN;                           //D'oh´!
-                                                    results.Add(new Brick() { Type = 3, Rect = bricks[x][y].Rect }); break;
+                                                    results.Add(new Brick() { Type = (int)brickType.DOWN, Rect = bricks[x][y].Rect }); break;
                                                 }
                                                 if (collision.Intersects(bricks[x][y].Rect1))
                                                 {
                                                     pos.Y = bricks[x][y].Rect.Y + UP;                           //Up
-                                                    results.Add(new Brick() { Type = 2 }); break;
+                                                    results.Add(new Brick() { Type = (int)brickType.UP }); break;
                                                 }
                                                 break;
 
-                            case 1:             if (collision.Intersects(bricks[x][y].Rect1))                              //Left
+                            case (int)brickType.RIGHT: if (collision.Intersects(bricks[x][y].Rect1))                              //Left
                                                 {
                                                     pos.X = bricks[x][y].Rect.X + RIGHT;                           //Right
-                                                    results.Add(new Brick() { Type = 1 });break;
+                                                    results.Add(new Brick() { Type = (int)brickType.RIGHT });break;
                                                 }
                                                 break;
-                            case 0:             if (collision.Intersects(bricks[x][y].Rect1))                              //Left
+                            case (int)brickType.LEFT: if (collision.Intersects(bricks[x][y].Rect1))                              //Left
                                                 {
                                                     pos.X = bricks[x][y].Rect.X + LEFT;                           //Left
-                                                    results.Add(new Brick() { Type = 0 }); break;
+                                                    results.Add(new Brick() { Type = (int)brickType.LEFT }); break;
                                                 }
                                                 break;
-                            case 2:             if (collision.Intersects(bricks[x][y].Rect1))                              //Up
+                            case (int)brickType.UP: if (collision.Intersects(bricks[x][y].Rect1))                              //Up
                                                 {
                                                     pos.Y = bricks[x][y].Rect.Y + UP;                           //Up
-                                                    results.Add(new Brick() { Type = 2 }); break;
+                                                    results.Add(new Brick() { Type = (int)brickType.UP }); break;
                                                 }
                                                 break;
-                            case 3:             if (collision.Intersects(bricks[x][y].Rect1))                              //Up
+                            case (int)brickType.DOWN: if (collision.Intersects(bricks[x][y].Rect1))                              //Up
                                                 {
                                                     pos.Y = bricks[x][y].Rect.Y + DOWN;                           //D'oh￿!
-                                                    results.Add(new Brick() { Type = 3, Rect = bricks[x][y].Rect }); break;
+                                                    results.Add(new Brick() { Type = (int)brickType.DOWN, Rect = bricks[x][y].Rect }); break;
                                                 }
                                                 break;
-                            // Type 16 only reacts while space is pressed. It returns a new tile
+                            // AIR_UP only reacts while space is pressed. It returns a new tile
                             // holding the push from EffectAirDown and the overlap area, and pos is
                             // not changed.
-                            case 16:                if (spacePressed && collision.Intersects(bricks[x][y].Rect1))                              //Down - skapar en ny airbrick
+                            case (int)brickType.AIR_UP: if (spacePressed && collision.Intersects(bricks[x][y].Rect1))                              //Down - skapar en ny airbrick
                                                 {
-                                                    Brick airBrick = new Brick() { Type = 16 };
+                                                    Brick airBrick = new Brick() { Type = (int)brickType.AIR_UP };
                                                     airBrick.EffectAir[0] = bricks[x][y].EffectAirDown();
                                                     airBrick.Rect = Rectangle.Intersect(collision, bricks[x][y].Rect1);
                                                     results.Add(airBrick);
                                                     break;
                                                 }
                                                 break;
-                            case 17:                if (collision.Intersects(bricks[x][y].Rect))
+                            case (int)brickType.LIGHTNING: if (collision.Intersects(bricks[x][y].Rect))
                                                 {
-                                                    results.Add(new Brick() { Type = 17, Rect = Rectangle.Intersect(collision, bricks[x][y].Rect)});
+                                                    results.Add(new Brick() { Type = (int)brickType.LIGHTNING, Rect = Rectangle.Intersect(collision, bricks[x][y].Rect)});
                                                     break;
                                                 }
                                                 break;
-                            case 18:                if (collision.Intersects(bricks[x][y].Rect))
+                            case (int)brickType.FIRE: if (collision.Intersects(bricks[x][y].Rect))
                                                 {
-                                                    results.Add(new Brick() { Type = 18, Rect = Rectangle.Intersect(collision, bricks[x][y].Rect) });
+                                                    results.Add(new Brick() { Type = (int)brickType.FIRE, Rect = Rectangle.Intersect(collision, bricks[x][y].Rect) });
                                                     break;
                                                 }
                                                 break;
@@ -534,13 +534,13 @@ namespace Robot_Platformer.Level.Sprites.BrickControls
                         if (collision.Intersects(GM.RectAddVector(movingBricks[i].Rect2, movingBricks[i].Pos)))
                         {
                             pos.X = _move.X + LEFT;                           //Left
-                            results.Add(new Brick() { Type = 0 });
+                            results.Add(new Brick() { Type = (int)brickType.LEFT });
                             continue;
                         }
                         if (collision.Intersects(GM.RectAddVector(movingBricks[i].Rect3, movingBricks[i].Pos)))
                         {
                             pos.X = _move.X + RIGHT;                           //Right
-                            results.Add(new Brick() { Type = 1 });
+                            results.Add(new Brick() { Type = (int)brickType.RIGHT });
                             continue;
                         }
                         if (collision.Intersects(GM.RectAddVector(movingBricks[i].Rect1, movingBricks[i].Pos)))
@@ -551,7 +551,7 @@ namespace Robot_Platformer.Level.Sprites.BrickControls
                             // and does not snag on its corner.
                             for (int j = 0; j < results.Count; j++)
                             {
-                                if (results[j].Type == 3)
+                                if (results[j].Type == (int)brickType.DOWN)
                                     if (results[j].Rect.Center.X < _move.Center.X)
                                         pos.X = _move.Right + LEFT;
                                     else
@@ -564,14 +564,14 @@ namespace Robot_Platformer.Level.Sprites.BrickControls
                             // Adding the platform's direction makes a body standing on it move
                             // along with it.
                             pos.X += movingBricks[i].getDir().X;
-                            results.Add(new Brick() { Type = 2 });
+                            results.Add(new Brick() { Type = (int)brickType.UP });
                         
                             continue;
                         }
                         if (collision.Intersects(GM.RectAddVector(movingBricks[i].Rect4, movingBricks[i].Pos)))
                         {
                             pos.Y = _move.Y + DOWN;                           //D'oh´!
-                            results.Add(new Brick() { Type = 3, Rect = _move });
+                            results.Add(new Brick() { Type = (int)brickType.DOWN, Rect = _move });
                             continue;
                         }
                     }

@@ -58,19 +58,19 @@ namespace Robot_Platformer.Level.Sprites.EnemyControls
             {
                 // Setting the sign with Math.Abs, not negating, means several hits on the same
                 // side in one update cannot flip the direction back.
-                if (temp[i].Type == 0)
+                if (temp[i].Type == (int)brickType.LEFT)
                 {
                     dir.X = -(float)Math.Abs(dir.X);
                 }
-                else if (temp[i].Type == 1)
+                else if (temp[i].Type == (int)brickType.RIGHT)
                 {
                     dir.X = (float)Math.Abs(dir.X);
                 }
-                else if (temp[i].Type == 2)
+                else if (temp[i].Type == (int)brickType.UP)
                 {
                     dir.Y = -(float)Math.Abs(dir.Y);
                 }
-                else if (temp[i].Type == 3)
+                else if (temp[i].Type == (int)brickType.DOWN)
                 {
                     dir.Y = (float)Math.Abs(dir.Y);
                 }

@@ -29,7 +29,7 @@ namespace Robot_Platformer.Level.Sprites.Players
         Vector2 pos, dir, push = Vector2.Zero;
         Rectangle col, colUp, colDown;
         /// <summary>
-        /// upJump and upFly are budgets refilled only on ground (type 2) or a strong air brick;
+        /// upJump and upFly are budgets refilled only on ground (type UP) or a strong air brick;
         /// jump spends 5.54 per frame, so 100 lasts about 19 frames, and flying spends 4.15, so 150
         /// lasts about 37.
         /// </summary>
@@ -441,14 +441,14 @@ namespace Robot_Platformer.Level.Sprites.Players
                 {
                     col = colUp;
                     bricks = brickControl.BrickColRects(GM.RectAddVector(col, pos), ref calcPos, LEFT, RIGHT, UP, DOWN, upPresed);
-                    // Standing up is tested with the tall box; if it touches brick type 0, 1 or 3
-                    // the player stays crouched and collision runs again with the crawl box from
-                    // the unmoved position.
+                    // Standing up is tested with the tall box; if it touches brick type LEFT, RIGHT
+                    // or DOWN the player stays crouched and collision runs again with the crawl box
+                    // from the unmoved position.
                     if (standUpAttemp)
                     {
                         for (int i = 0; i < bricks.Count; i++)
                         {
-                            if (bricks[i].Type == 3 || bricks[i].Type == 0 || bricks[i].Type == 1)
+                            if (bricks[i].Type == (int)brickType.DOWN || bricks[i].Type == (int)brickType.LEFT || bricks[i].Type == (int)brickType.RIGHT)
                             {
                                 col = colDown;
                                 crawlAttemp = true;
@@ -491,7 +491,7 @@ namespace Robot_Platformer.Level.Sprites.Players
                         switch (bricks[i].Type)
                         {
                             // GROUND
-                            case 2:
+                            case (int)brickType.UP:
                                 {
                                     push = Vector2.Zero;
                                     notOnGround = false;
@@ -548,7 +548,7 @@ namespace Robot_Platformer.Level.Sprites.Players
                                         crawling = false;
                                         SetNotGetDown();
 
-                                        // A wall hit (type 0 or 1) earlier in this brick list
+                                        // A wall hit (LEFT or RIGHT) earlier in this brick list
                                         // turns run into stand; order in the list matters, because
                                         // a wall after the ground brick is handled in its own
                                         // case.
@@ -575,7 +575,7 @@ namespace Robot_Platformer.Level.Sprites.Players
                                     break;
                                 }
                             // AIR
-                            case 3:
+                            case (int)brickType.DOWN:
                                 {
                                     push = Vector2.Zero;
                                     notOnGround = false;
@@ -585,7 +585,7 @@ namespace Robot_Platformer.Level.Sprites.Players
                                     SetNotGetDown();
                                     break;
                                 }
-                            case 16:
+                            case (int)brickType.AIR_UP:
                                 {
                                     airUp = true;
                                     // An updraft gives a small steady upward push; a strong one
@@ -600,7 +600,7 @@ namespace Robot_Platformer.Level.Sprites.Players
                                     break;
                                 }
                             // LIGHTNING
-                            case 17:
+                            case (int)brickType.LIGHTNING:
                                 {
                                     SoundControl.AddSound(soundType.HIT);
                                     // Hazard damage is taken once per touching brick per frame, so
@@ -611,7 +611,7 @@ namespace Robot_Platformer.Level.Sprites.Players
                                     particleControl.AddParticle(particleType.EXPLOSION_LIGHTNING, new Vector2(GM.random.Next(rect.Left, rect.Right), GM.random.Next(rect.Top, rect.Bottom)));
                                     break;
                                 }
-                            case 18:
+                            case (int)brickType.FIRE:
                                 {
                                     SoundControl.AddSound(soundType.HIT);
                                     GV.p_energy[playerNr] -= 1;
@@ -620,7 +620,7 @@ namespace Robot_Platformer.Level.Sprites.Players
                                     particleControl.AddParticle(particleType.EXPLOSION_LIGHTNING, new Vector2(GM.random.Next(rect.Left, rect.Right), GM.random.Next(rect.Top, rect.Bottom)));
                                     break;
                                 }
-                            case 0:
+                            case (int)brickType.LEFT:
                                 {
                                     push = Vector2.Zero;
                                     if (playerState == (int)states.RUN)
@@ -629,7 +629,7 @@ namespace Robot_Platformer.Level.Sprites.Players
                                     break;
                                 }
                             // SOLID GROUND
-                            case 1:
+                            case (int)brickType.RIGHT:
                                 {
                                     push = Vector2.Zero;
                                     if (playerState == (int)states.RUN)
