@@ -119,7 +119,7 @@ namespace Robot_Platformer.Menus
             {
                 // Alpha rises from 155 to 255 as the counter goes from 50 to 0; for example,
                 // counter 25 gives 100*0.5+155 = 205.
-                byte dd = (byte)(100 * (1 - ((float)counter / (float)counterMax)) + 155);
+                byte dd = (byte)(100 * (1 - ((float)counter / counterMax)) + 155);
                 // select and notSelect are static, so this fade changes the text colours of every
                 // menu.
                 select.A = dd;
@@ -145,9 +145,9 @@ namespace Robot_Platformer.Menus
             // TextWriter.between pixels below the one before.
             for (int i = 0; i < menusText.Length; i++ )
                 if (i == currentSelected)
-                    TextWriter.AddText(menusText[i], (moveVec + new Vector2(10.0f, (float) (i * (TextWriter.between)))), select);
+                    TextWriter.AddText(menusText[i], (moveVec + new Vector2(10.0f, i * TextWriter.between)), select);
                 else
-                    TextWriter.AddText(menusText[i], (moveVec + new Vector2(0.0f, (float)(i * (TextWriter.between)))), notSelect); 
+                    TextWriter.AddText(menusText[i], (moveVec + new Vector2(0.0f, i * TextWriter.between)), notSelect); 
 
 
             // Draw the loadingtext when saving.

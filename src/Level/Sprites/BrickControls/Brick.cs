@@ -112,14 +112,14 @@ namespace Robot_Platformer.Level.Sprites.BrickControls
                     effectAir[0] -= 1.25f;
                     // The frame follows the remaining air; with aniLength 5 and half the air left,
                     // the frame is floor(4 * 0.5) = 2. Restarting the timer delays recharge.
-                    if (effectAir[0] > 0) { frameIndex = (int)Math.Floor((float)(aniLength - 1) * effectAir[0] / GV.b_effectAir); setTimeFrameShift(); }
+                    if (effectAir[0] > 0) { frameIndex = (int)Math.Floor((aniLength - 1) * effectAir[0] / GV.b_effectAir); setTimeFrameShift(); }
                     if (effectAir[0] < 0) effectAir[0] = 0;
                     return effectAir[0] / GV.b_effectAir;
                 case 1:
                     effectAir[1] -= 1.25f;
                     // Player 2's frame is scaled by aniLength too, so both players share the same
                     // frame count.
-                    if (effectAir[1] > 0) { frameIndexBack = (int)Math.Floor((float)(aniLength - 1) * effectAir[1] / GV.b_effectAir); setTimeFrameShiftBack(); }
+                    if (effectAir[1] > 0) { frameIndexBack = (int)Math.Floor((aniLength - 1) * effectAir[1] / GV.b_effectAir); setTimeFrameShiftBack(); }
                     if (effectAir[1] < 0) effectAir[1] = 0;
                     return effectAir[1] / GV.b_effectAir;
                 default:

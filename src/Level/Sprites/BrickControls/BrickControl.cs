@@ -259,10 +259,10 @@ namespace Robot_Platformer.Level.Sprites.BrickControls
         /// </summary>
         public bool BrickColRect(Rectangle collision)
         {
-            int startX = (int)((float)collision.X / (float)GV.LevelSize - GV.BrickRectStep);
-            int startY = (int)((float)collision.Y / (float)GV.LevelSize - GV.BrickRectStep);
-            int endX = (int)((float)(collision.X + collision.Width) / (float)GV.LevelSize + GV.BrickRectStep);
-            int endY = (int)((float)(collision.Y + collision.Height) / (float)GV.LevelSize + GV.BrickRectStep);
+            int startX = (int)((float)collision.X / GV.LevelSize - GV.BrickRectStep);
+            int startY = (int)((float)collision.Y / GV.LevelSize - GV.BrickRectStep);
+            int endX = (int)((float)(collision.X + collision.Width) / GV.LevelSize + GV.BrickRectStep);
+            int endY = (int)((float)(collision.Y + collision.Height) / GV.LevelSize + GV.BrickRectStep);
 
             startX = Math.Max(1, startX);
             startY = Math.Max(1, startY);
@@ -288,10 +288,10 @@ namespace Robot_Platformer.Level.Sprites.BrickControls
         {
             // The fixed margin of three tiles on every side covers bodies that move several tiles
             // in a frame. With LevelSize 64, a box at x = 640 begins its scan at column 7.
-            int startX = (int)((float)collision.X / (float)GV.LevelSize - 3);
-            int startY = (int)((float)collision.Y / (float)GV.LevelSize - 3);
-            int endX = (int)((float)(collision.X + collision.Width) / (float)GV.LevelSize + 3);
-            int endY = (int)((float)(collision.Y + collision.Height) / (float)GV.LevelSize + 3);
+            int startX = (int)((float)collision.X / GV.LevelSize - 3);
+            int startY = (int)((float)collision.Y / GV.LevelSize - 3);
+            int endX = (int)((float)(collision.X + collision.Width) / GV.LevelSize + 3);
+            int endY = (int)((float)(collision.Y + collision.Height) / GV.LevelSize + 3);
 
             startX = Math.Max(1, startX);
             startY = Math.Max(1, startY);

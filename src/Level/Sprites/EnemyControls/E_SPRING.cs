@@ -60,19 +60,19 @@ namespace Robot_Platformer.Level.Sprites.EnemyControls
                 // side in one update cannot flip the direction back.
                 if (temp[i].Type == (int)brickType.LEFT)
                 {
-                    dir.X = -(float)Math.Abs(dir.X);
+                    dir.X = -Math.Abs(dir.X);
                 }
                 else if (temp[i].Type == (int)brickType.RIGHT)
                 {
-                    dir.X = (float)Math.Abs(dir.X);
+                    dir.X = Math.Abs(dir.X);
                 }
                 else if (temp[i].Type == (int)brickType.UP)
                 {
-                    dir.Y = -(float)Math.Abs(dir.Y);
+                    dir.Y = -Math.Abs(dir.Y);
                 }
                 else if (temp[i].Type == (int)brickType.DOWN)
                 {
-                    dir.Y = (float)Math.Abs(dir.Y);
+                    dir.Y = Math.Abs(dir.Y);
                 }
             }
 

@@ -168,9 +168,9 @@ namespace Robot_Platformer.Level.Sprites.EnemyControls
             if (!horMov && player[enemyPlayerIndex].Pos.Y > pos.Y && GM.random.Next(10000) / 10000f < walk_chase)
             {
                 if (player[enemyPlayerIndex].Pos.X > pos.X)
-                    dirWalk.X = (float)Math.Abs(dirWalk.X);
+                    dirWalk.X = Math.Abs(dirWalk.X);
                 else
-                    dirWalk.X = -(float)Math.Abs(dirWalk.X);
+                    dirWalk.X = -Math.Abs(dirWalk.X);
             }
 
             // The sprite art faces left, so it is flipped when walking right.
