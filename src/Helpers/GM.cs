@@ -22,10 +22,9 @@ namespace Robot_Platformer.Helpers
         /// </summary>
         public static Rectangle RectAddVector(Rectangle rec, Vector2 pos)
         {
-            Rectangle rectR = rec;
-            rectR.X += (int)pos.X;
-            rectR.Y += (int)pos.Y;
-            return rectR;
+            rec.X += (int)pos.X;
+            rec.Y += (int)pos.Y;
+            return rec;
         }
         /// <summary>
         /// Kollar om punkten är innuti rektangeln

@@ -119,11 +119,11 @@ namespace Robot_Platformer.Menus
             {
                 // Alpha rises from 155 to 255 as the counter goes from 50 to 0; for example,
                 // counter 25 gives 100*0.5+155 = 205.
-                byte dd = (byte)(100 * (1 - ((float)counter / counterMax)) + 155);
+                byte alpha = (byte)(100 * (1 - ((float)counter / counterMax)) + 155);
                 // select and notSelect are static, so this fade changes the text colours of every
                 // menu.
-                select.A = dd;
-                notSelect.A = dd;
+                select.A = alpha;
+                notSelect.A = alpha;
                 counter--;
                 moveVec.X += 20;
             }

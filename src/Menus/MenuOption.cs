@@ -35,9 +35,7 @@ namespace Robot_Platformer.Menus
                 MakeMenu(graphics, ref im);
                 // The leading spaces push the value text to the right of the option label; both
                 // value lines are re-added every update.
-                string v = "                                " + volume.ToString()+"/10";
-
-                TextWriter.AddText(v, new Vector2(moveVec.X, 0), notSelect);
+                TextWriter.AddText("                                " + volume.ToString()+"/10", new Vector2(moveVec.X, 0), notSelect);
                 // Placed one text row below the volume value so it lines up with "SFX volume: ".
                 TextWriter.AddText("                                " + (fx ? "On" : "Off"), new Vector2(moveVec.X, TextWriter.between), notSelect);
                 

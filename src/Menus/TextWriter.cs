@@ -51,10 +51,9 @@ namespace Robot_Platformer.Menus
             if (Arial_14 != null)
             {
                 spriteBatch.Begin();
-                SpriteFont temp = Arial_14;
-                foreach (FontStruct temp2 in textToWrite)
+                foreach (FontStruct fontStruct in textToWrite)
                 {
-                    spriteBatch.DrawString(temp, temp2.text, temp2.place, temp2.color);
+                    spriteBatch.DrawString(Arial_14, fontStruct.text, fontStruct.place, fontStruct.color);
                 }
                 spriteBatch.End();
                 textToWrite.Clear();
@@ -66,8 +65,7 @@ namespace Robot_Platformer.Menus
         /// </summary>
         public static void AddText(string text, Vector2 place, Color color)
         {
-            FontStruct temp = new FontStruct(text, place + screenSizeOver2, color);
-            textToWrite.Add(temp);
+            textToWrite.Add(new FontStruct(text, place + screenSizeOver2, color));
         }
 
     }

@@ -43,7 +43,7 @@ namespace Robot_Platformer.Level.Sprites.EnemyControls
             // Shielded by default; only the distance check below removes the shield.
             sheild = true;
 
-            int tempPi = 0;
+            int targetPlayer = 0;
             if (GV.NrOfPlayers == 1)
             {
                 CheckCollision(ref player[0], ref bulletParticle);
@@ -58,12 +58,12 @@ namespace Robot_Platformer.Level.Sprites.EnemyControls
                 float d1 = GV.p_energy[0] >= 0 ? (player[0].Pos - pos).Length() : 1e15f;
                 float d2 = GV.p_energy[1] >= 0 ? (player[1].Pos - pos).Length() : 1e15f;
 
-                tempPi = d1 < d2 ? 0 : 1;
+                targetPlayer = d1 < d2 ? 0 : 1;
             }
 
             Color StartColor = aniPlayer.StartColor;
 
-            float dist = (player[tempPi].Pos - pos).Length();
+            float dist = (player[targetPlayer].Pos - pos).Length();
             if (dist < 200)
             {
                 // The alpha rises as the player gets closer: at distance 0 it is (1 - 50/200) *

@@ -83,16 +83,16 @@ namespace Robot_Platformer.Level.Sprites.EnemyControls
             dir += new Vector2(GM.random.Next(-1000, 1000) / 100000.0f, GM.random.Next(-1000, 1000) / 100000.0f);
 
 
-            Color temp = aniPlayer.StartColor;
+            Color color = aniPlayer.StartColor;
             // Fades in by 2 alpha per frame; inside a brick it loses 4, a net 2, until alpha
             // reaches 100.
-            if (temp.A < 254)
-                temp.A += 2;
-            if (brickControl.BrickColRect(GM.RectAddVector(collisionRect, pos)) && temp.A > 100)
+            if (color.A < 254)
+                color.A += 2;
+            if (brickControl.BrickColRect(GM.RectAddVector(collisionRect, pos)) && color.A > 100)
             {
-                temp.A -= 4;
+                color.A -= 4;
             }
-            aniPlayer.StartColor = temp;
+            aniPlayer.StartColor = color;
 
             float speedMax = dir.Length();
 

@@ -51,26 +51,26 @@ namespace Robot_Platformer.Level.Sprites.EnemyControls
             // A fixed step of 16.6 per update (about one 60 fps frame in ms) gives 1.66 units per
             // update, not scaled by real elapsed time.
             pos += dir * 16.6f; 
-            var temp = brickControl.BrickColRects(
+            var brickCols = brickControl.BrickColRects(
                          GM.RectAddVector(collisionRect, pos), ref pos, -collisionRect.Right, -collisionRect.Left + GV.LevelSize, -collisionRect.Bottom, -collisionRect.Top + GV.LevelSize, false);
 
-            for (int i = 0; i < temp.Count; i++)
+            for (int i = 0; i < brickCols.Count; i++)
             {
                 // Setting the sign with Math.Abs, not negating, means several hits on the same
                 // side in one update cannot flip the direction back.
-                if (temp[i].Type == (int)brickType.LEFT)
+                if (brickCols[i].Type == (int)brickType.LEFT)
                 {
                     dir.X = -Math.Abs(dir.X);
                 }
-                else if (temp[i].Type == (int)brickType.RIGHT)
+                else if (brickCols[i].Type == (int)brickType.RIGHT)
                 {
                     dir.X = Math.Abs(dir.X);
                 }
-                else if (temp[i].Type == (int)brickType.UP)
+                else if (brickCols[i].Type == (int)brickType.UP)
                 {
                     dir.Y = -Math.Abs(dir.Y);
                 }
-                else if (temp[i].Type == (int)brickType.DOWN)
+                else if (brickCols[i].Type == (int)brickType.DOWN)
                 {
                     dir.Y = Math.Abs(dir.Y);
                 }

@@ -101,7 +101,7 @@ namespace Robot_Platformer.Level.Sprites.EnemyControls
                 bool readyForMurder = false;
 
                 // Load the different collision rect.
-                Rectangle a;
+                Rectangle hitArea;
                 // Touching the left side pushes the player left.
                 Rectangle colRect = GM.RectAddVector(dangerRectL, this.pos);
                 // Check collisionrect
@@ -120,8 +120,8 @@ namespace Robot_Platformer.Level.Sprites.EnemyControls
 
                     // The hit particle is placed at a random point inside the union of the two
                     // rects.
-                    a = Rectangle.Union(colRect, GM.RectAddVector(player.Col, player.Pos));
-                    bulletParticle.AddParticle(particleType.EXPLOSION_HIT, new Vector2(GM.random.Next(a.Left, a.Right), GM.random.Next(a.Top, a.Bottom)));
+                    hitArea = Rectangle.Union(colRect, GM.RectAddVector(player.Col, player.Pos));
+                    bulletParticle.AddParticle(particleType.EXPLOSION_HIT, new Vector2(GM.random.Next(hitArea.Left, hitArea.Right), GM.random.Next(hitArea.Top, hitArea.Bottom)));
                 }
 
                 colRect = GM.RectAddVector(dangerRectR, this.pos);
@@ -138,10 +138,10 @@ namespace Robot_Platformer.Level.Sprites.EnemyControls
                     player.PickedUpEnergy = false;
                     SoundControl.AddSound(soundType.HIT);
                     
-                    a = Rectangle.Union(colRect, GM.RectAddVector(player.Col, player.Pos));
+                    hitArea = Rectangle.Union(colRect, GM.RectAddVector(player.Col, player.Pos));
                     // The spawn area is narrowed by a quarter on each side, so the particle
                     // appears near the middle of the union.
-                    bulletParticle.AddParticle(particleType.EXPLOSION_HIT, new Vector2(GM.random.Next(a.Left + (a.Width / 4), a.Right - (a.Width / 4)), GM.random.Next(a.Top + (a.Height / 4), a.Bottom - (a.Height / 4)))); 
+                    bulletParticle.AddParticle(particleType.EXPLOSION_HIT, new Vector2(GM.random.Next(hitArea.Left + (hitArea.Width / 4), hitArea.Right - (hitArea.Width / 4)), GM.random.Next(hitArea.Top + (hitArea.Height / 4), hitArea.Bottom - (hitArea.Height / 4)))); 
                 }
 
                 colRect = GM.RectAddVector(dangerRectD, this.pos);
@@ -159,8 +159,8 @@ namespace Robot_Platformer.Level.Sprites.EnemyControls
                     player.PickedUpEnergy = false;
                     SoundControl.AddSound(soundType.HIT);
 
-                    a = Rectangle.Union(colRect, GM.RectAddVector(player.Col, player.Pos));
-                    bulletParticle.AddParticle(particleType.EXPLOSION_HIT, new Vector2(GM.random.Next(a.Left, a.Right), GM.random.Next(a.Top, a.Bottom)));
+                    hitArea = Rectangle.Union(colRect, GM.RectAddVector(player.Col, player.Pos));
+                    bulletParticle.AddParticle(particleType.EXPLOSION_HIT, new Vector2(GM.random.Next(hitArea.Left, hitArea.Right), GM.random.Next(hitArea.Top, hitArea.Bottom)));
                 }
     
                 colRect = GM.RectAddVector(this.hitRect, this.pos);
@@ -171,8 +171,8 @@ namespace Robot_Platformer.Level.Sprites.EnemyControls
                 {
                     this.dir.Y += 0.5f;
 
-                    a = GM.RectAddVector(this.collisionRect, this.pos);
-                    bulletParticle.AddParticle(particleType.EXPLOSION_HIT, new Vector2(GM.random.Next(a.Left, a.Right), GM.random.Next(a.Top, a.Bottom)));
+                    hitArea = GM.RectAddVector(this.collisionRect, this.pos);
+                    bulletParticle.AddParticle(particleType.EXPLOSION_HIT, new Vector2(GM.random.Next(hitArea.Left, hitArea.Right), GM.random.Next(hitArea.Top, hitArea.Bottom)));
                     player.EnemyKilled = true;
                     player.PushHead(new Vector2(0, player.P_pushJump), true);
                     // Damage to the enemy equals the player's jump power.

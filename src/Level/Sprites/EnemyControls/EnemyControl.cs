@@ -79,11 +79,11 @@ namespace Robot_Platformer.Level.Sprites.EnemyControls
                 #region - Monster removed & bricks boundaries
                 if (eWalk[e].Energy <= 0)
                 {
-                    Rectangle temp = GM.RectAddVector(eWalk[e].CollisionRect, eWalk[e].Pos);
+                    Rectangle colRect = GM.RectAddVector(eWalk[e].CollisionRect, eWalk[e].Pos);
                     // Particle count grows with enemy size, e.g. a 60x40 collision rectangle gives
                     // (60+40)/20 = 5 explosions.
                     for (int i = 0; i < (eWalk[e].CollisionRect.Width + eWalk[e].CollisionRect.Height) / 20; i++)
-                        bulletParticle.AddParticle(ParticleControls.particleType.EXPLOSION_DEAD, new Vector2(GM.random.Next(temp.Left, temp.Right), GM.random.Next(temp.Top, temp.Bottom)));
+                        bulletParticle.AddParticle(ParticleControls.particleType.EXPLOSION_DEAD, new Vector2(GM.random.Next(colRect.Left, colRect.Right), GM.random.Next(colRect.Top, colRect.Bottom)));
 
                     bulletParticle.AddParticle(ParticleControls.particleType.SMACK, eWalk[e].Pos + new Vector2(eWalk[e].CollisionRect.Center.X, eWalk[e].CollisionRect.Center.Y));
                     // Post-decrement removes at e and steps back so the loop's e++ visits the

@@ -226,13 +226,13 @@ namespace Robot_Platformer.Level.Sprites.GameControls
                     // update.
                     if (this.nextTimeFrameShift < GV.TotalGameTime)
                     {
-                        bool tmp = false;
+                        bool allDead = false;
                         if (GV.NrOfPlayers == 1 && GV.p_energy[0] < 0)
-                            tmp = true;
+                            allDead = true;
                         else if (GV.NrOfPlayers == 2 && GV.p_energy[0] < 0 && GV.p_energy[1] < 0)
-                            tmp = true;
+                            allDead = true;
 
-                        if (tmp)
+                        if (allDead)
                             this.endGame = gameStates.LOOSE;
                         else
                             this.endGame = gameStates.WIN;

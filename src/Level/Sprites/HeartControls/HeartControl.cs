@@ -78,23 +78,23 @@ namespace Robot_Platformer.Level.Sprites.HeartControls
             }
             for (int i = 0; i < coins.Count; i++)
             {
-                List<int> weapon = coins[i].UpdateAndCollect(ref player, ref brickControl);
-                for (int j = 0; j < weapon.Count; j++)
+                List<int> playersPickedUp = coins[i].UpdateAndCollect(ref player, ref brickControl);
+                for (int j = 0; j < playersPickedUp.Count; j++)
                 {
-                    switch (weapon[j])
+                    switch (playersPickedUp[j])
                     {
                         // Returned value 0 is player one
                         case 0:
                             // The effect is spread up to 10 units from the heart on each axis in
                             // tenth-unit steps, since Next(-100, 100) gives -100 to 99.
                             particleControl.AddParticle(particleType.EXPLOSION_HEART, coins[i].Pos + new Vector2(GM.random.Next(-100, 100) / 10.0f, GM.random.Next(-100, 100) / 10.0f));
-                            player[weapon[j]].PickedUpEnergy = true;
+                            player[playersPickedUp[j]].PickedUpEnergy = true;
                             SoundControl.AddSound(soundType.WIN);
                             break;
                         // Returned value 1 is player two
                         case 1:
                             particleControl.AddParticle(particleType.EXPLOSION_HEART, coins[i].Pos + new Vector2(GM.random.Next(-100, 100) / 10.0f, GM.random.Next(-100, 100) / 10.0f));
-                            player[weapon[j]].PickedUpEnergy = true;
+                            player[playersPickedUp[j]].PickedUpEnergy = true;
                             SoundControl.AddSound(soundType.WIN);
                             break;
                     }
