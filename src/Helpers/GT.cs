@@ -6,7 +6,7 @@ using Robot_Platformer.Level.Sprites.ParticleControls;
 namespace Robot_Platformer.Helpers
 {
     /// <summary>
-    /// Static texture store filled one step at a time by Load_1, so loading can be spread across
+    /// Static texture store filled one step at a time by LoadStep, so loading can be spread across
     /// frames; Load must run before the enemy steps.
     /// </summary>
     public static class GT
@@ -25,7 +25,7 @@ namespace Robot_Platformer.Helpers
         /// does nothing. Step 2 must come before steps 7 to 22, which write into AnimationTex, and
         /// Load must come before steps 23 to 35, which write into enemyTex.
         /// </summary>
-        public static void Load_1(ContentManager content, int nr)
+        public static void LoadStep(ContentManager content, int nr)
         {
             switch (nr)
             {

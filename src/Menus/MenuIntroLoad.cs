@@ -86,7 +86,7 @@ namespace Robot_Platformer.Menus
                 if (!init)
                 {
                     // -1 means the shared menu content still has to load; 0..99 are the hundred
-                    // GT.Load_1 steps; 100 marks loading done.
+                    // GT.LoadStep calls; 100 marks loading done.
                     if (loadCount == -1)
                     {
                         MenuAbstract.Load(content);
@@ -100,7 +100,7 @@ namespace Robot_Platformer.Menus
                     }
                     else
                     {
-                        GT.Load_1(content, loadCount);
+                        GT.LoadStep(content, loadCount);
                         loadCount++;
                     }
                 }

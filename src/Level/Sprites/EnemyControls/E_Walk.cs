@@ -101,7 +101,7 @@ namespace Robot_Platformer.Level.Sprites.EnemyControls
             if (tempColor.A < 254) tempColor.A += 2;
 
             bool endWalk = false;
-            bool walkOnDrager = false;
+            bool walkOnFire = false;
             if ( !endWalk )
             {
                 // Collision query against bricks; the bounds keep the rectangle inside the level.
@@ -123,7 +123,7 @@ namespace Robot_Platformer.Level.Sprites.EnemyControls
                         // On fire the enemy fades by 4 per frame, down to about 150 alpha,
                         // and stops shooting.
                         if ( tempColor.A > 150 ) tempColor.A -= 4;
-                        walkOnDrager = true;
+                        walkOnFire = true;
                     }
                 }
             }
@@ -131,7 +131,7 @@ namespace Robot_Platformer.Level.Sprites.EnemyControls
             aniPlayer.StartColor = tempColor;
             CheckCollision(ref player[index], ref bulletParticle);
 
-            if (!walkOnDrager) UpdateShooter(ref bulletControl, ref player[index]);
+            if (!walkOnFire) UpdateShooter(ref bulletControl, ref player[index]);
 
             // Chasing only happens when the player is lower on screen, with chance walk_chase per
             // frame, and not in a frame that already turned.

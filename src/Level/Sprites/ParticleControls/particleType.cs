@@ -1,7 +1,7 @@
 namespace Robot_Platformer.Level.Sprites.ParticleControls
 {
     /// <summary>
-    /// The first five values match the order of the names array in GT.Load_1, which builds
+    /// The first five values match the order of the names array in GT.LoadStep, which builds
     /// particleTex from it.
     /// </summary>
     public enum particleType
