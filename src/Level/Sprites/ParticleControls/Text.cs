@@ -19,7 +19,6 @@ namespace Robot_Platformer.Level.Sprites.ParticleControls
             // This is the alpha taken off each update; the int is cut down to a byte.
             this.countDownColor = (byte)countDownColor;
 
-            timeFrame = timeFrame;
             endLoop = false;
             this.setTimeFrameShift();
         }
